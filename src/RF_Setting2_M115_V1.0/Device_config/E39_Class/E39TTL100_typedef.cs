@@ -1,0 +1,252 @@
+using System;
+namespace RF_Setting
+{
+    public class E39TTL100_typedef : Module
+    {
+        // 参数Byte组合成类型，通过类型操作参数
+        E39_Parameter Param = new E39_Parameter();
+        string Freq_string_CN = "信道CH:0 - 15  对应频率:425MHz + CH*7MHz";
+        string Freq_string_EN = "Channel:0 - 15  Frequency:425MHz + CH*7MHz";
+        string ADDR_string_CN = "地址AD: 0 - 0xFFFF";
+        string ADDR_string_EN = "Address: 0 - 0xFFFF";
+
+        #region E39TTL100构造函数
+        /***************************
+         * 构造函数
+         * ***************************/
+        public E39TTL100_typedef()
+        {
+            // 
+            // ADDH|ADDL|SPED|CHAN|OPTION
+            // 0xC0 | 0   | 0  | 24 | 0x00 0x* 0 (max)        0x40
+            // 
+            Preset_Param = new byte[] { 0xC0, 0, 0, 24, (byte)(0x00 & 0x0F), (byte)((0x40 & 0xC0) | 0) };
+
+            PA_Level_enum = new string[] { "20dBm", "14dBm", "8dBm", "2dBm" };
+
+            // 模块名称
+            Name = "E39";
+
+            //模块标识ID 
+            ID = 57;
+            Additional = 20;
+
+            /**** 频率计算用的参数 ****/
+            Freq_base = 2400;//MHz单位
+            Freq_step = 7000;//单位KHz
+            Fixed_enum_CN = new string[] { "" };
+            Fixed_enum_EN = new string[] { "" };
+            FEC_enum_CN = new string[] { "" };
+            FEC_enum_EN = new string[] { "" };
+        }
+        #endregion
+
+        public override void Write_Param(uint[] Param)
+        {
+            this.Param.SPED.UART_Baud = (byte)Param[(int)Config_Param.UartRate];
+            this.Param.SPED.Parity = (byte)Param[(int)Config_Param.UartParity];
+            {
+                if (Param[(int)Config_Param.Channel] > 15)
+                {
+                    Param[(int)Config_Param.Channel] = 15;
+                }
+                this.Param.CHAN = (byte)Param[(int)Config_Param.Channel];
+            }
+            {
+                if (Param[(int)Config_Param.Address] > 0xFFFF)
+                {
+                    Param[(int)Config_Param.Address] = 0xFFFF;
+                }
+                this.Param.ADDH = (byte)(Param[(int)Config_Param.Address] >> 8);
+                this.Param.ADDL = (byte)(Param[(int)Config_Param.Address] & 0xFF);
+            }
+            this.Param.OPTION.PA_level = (byte)Param[(int)Config_Param.Power];
+            this.Param.OPTION.IO_mode = (byte)Param[(int)Config_Param.IO];
+        }
+        #region Param与参数数组相互转换
+
+        public override byte[] Convert_from_Parameter_to_Bytes()
+        {
+            return new byte[]{
+             0xc0,
+            Param.ADDH,
+            Param.ADDL,
+            Param.SPED.Get_value(),
+            Param.CHAN,
+            Param.OPTION.Get_value(),
+            };
+
+        }
+        public override void Convert_from_Bytes_to_Parameter(byte[] buffer)
+        {
+            Param.Convert_from_Bytes_to_Parameter(buffer);
+        }
+        #endregion
+
+        #region 位置信息返回（主要返回频率和地址信息)
+        public override string Get_Freq_String(string language)
+        {
+            if (language == "CN")
+                return Freq_string_CN;
+            else if (language == "EN")
+                return Freq_string_EN;
+            else
+                return null;
+        }
+        public override string Get_ADDR_String(string language)
+        {
+            if (language == "CN")
+                return ADDR_string_CN;
+            else if (language == "EN")
+                return ADDR_string_EN;
+            else
+                return null;
+        }
+        #endregion
+
+        #region 当前模块的配置返回，Get_Param_Now，Get_Freq_Now
+        public override string Get_Param_Now()
+        {
+            return "0x" + Convert.ToString(Param.ADDH, 16) + ", 0x" + Convert.ToString(Param.ADDL, 16) + ", 0x" + Convert.ToString(Param.SPED.Get_value(), 16) + ", 0x" + Convert.ToString(Param.CHAN, 16) + ", 0x" + Convert.ToString(Param.OPTION.Get_value(), 16);
+        }
+        public override string Get_Freq_Now()
+        {
+            double Freq_KHz;
+            Freq_KHz = Param.CHAN * Freq_step;
+            return ((Freq_KHz / 1000) + Freq_base).ToString("f1") + "MHz";//double转string格式化
+        }
+        #endregion
+
+        #region 模块地址类型
+
+        public override string Get_Param_String(Param_string Param, string language)
+        {
+            switch (Param)
+            {
+                case Param_string.UartRate:
+                    return Uart_Rate_enum[this.Param.SPED.UART_Baud];
+                case Param_string.Parity:
+                    return Uart_Parity_enum[this.Param.SPED.Parity];
+                case Param_string.Channel:
+                    return Convert.ToString(this.Param.CHAN);
+                case Param_string.Addr:
+                    return Convert.ToString((this.Param.ADDH << 8) | this.Param.ADDL);
+                case Param_string.Power:
+                    return PA_Level_enum[this.Param.OPTION.PA_level];
+                case Param_string.IO:
+                    if (language == "CN")
+                        return Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                    else if (language == "EN")
+                        return Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                    else return null;
+            }
+            return null;
+        }
+
+        public override string Get_Param_TXB(Param_string Param, string language)
+        {
+            switch (Param)
+            {
+                case Param_string.UartRate:
+                    if (language == "CN")
+                        return "串口波特率";
+                    else if (language == "EN")
+                        return "Uart BaudRate";
+                    else return null;
+                case Param_string.Parity:
+                    if (language == "CN")
+                    {
+                        if (this.Param.SPED.Parity == 0x00 || this.Param.SPED.Parity == 0x03)
+                            return "无奇偶校验";
+                        else if (this.Param.SPED.Parity == 0x01)
+                            return "奇校验";
+                        else if (this.Param.SPED.Parity == 0x02)
+                            return "偶校验";
+                        else
+                            return null;
+                    }
+                    else if (language == "EN")
+                    {
+                        if (this.Param.SPED.Parity == 0x00 || this.Param.SPED.Parity == 0x03)
+                            return "None Parity";
+                        else if (this.Param.SPED.Parity == 0x01)
+                            return "Odd Parity";
+                        else if (this.Param.SPED.Parity == 0x02)
+                            return "Even Parity";
+                        else
+                            return null;
+                    }
+                    else
+                        return null;
+                case Param_string.Channel:
+                    if (language == "CN")
+                        return "不同信道对应不同频率,10进制";
+                    else if (language == "EN")
+                        return "Carrier Frequency,Decimal";
+                    else
+                        return null;
+                case Param_string.Addr:
+                    if (language == "CN")
+                        return "10进制";
+                    else if (language == "EN")
+                        return "Decimal Format";
+                    else
+                        return null;
+                case Param_string.AirRate:
+                    if (language == "CN")
+                        return "根据波特率自适应";
+                    else if (language == "EN")
+                        return "Adaptive";
+                    else
+                        return null;
+                case Param_string.Power:
+                    if (language == "CN")
+                        return "模块发射功率";
+                    else if (language == "EN")
+                        return "RF Output Power";
+                    else
+                        return null;
+                case Param_string.IO:
+                    if (language == "CN")
+                    {
+                        if (this.Param.OPTION.IO_mode == 0)
+                            return "开漏,浮空";
+                        else
+                            return "推挽,上拉";
+                    }
+                    else if (language == "EN")
+                    {
+                        if (this.Param.OPTION.IO_mode == 0)
+                            return "OpenDrain,Floating";
+                        else
+                            return "PushPull,PullUp";
+                    }
+                    else
+                        return null;
+                case Param_string.WOR:
+                    if (language == "CN")
+                        return "不支持";
+                    else if (language == "EN")
+                        return "Not Supported";
+                    else
+                        return null;
+                case Param_string.FEC:
+                    if (language == "CN")
+                        return "不支持";
+                    else if (language == "EN")
+                        return "Not Supported";
+                    else
+                        return null;
+                case Param_string.Mode:
+                    if (language == "CN")
+                        return "不支持";
+                    else if (language == "EN")
+                        return "Not Supported";
+                    else
+                        return null;
+            }
+            return null;
+        }
+        #endregion 模块地址类型
+    }
+}

@@ -1,0 +1,51 @@
+namespace RF_Setting
+{
+    public class E45_SPED_typedef
+    {
+        public byte Parity;
+        public byte UART_Baud;
+        public byte Air_rate;
+        public byte Get_value()
+        {
+            return (byte)(Parity << 6 | UART_Baud << 3 | Air_rate);
+        }
+    }
+    public class E45_OPTION_typedef
+    {
+        public byte Fixed_enable;
+        public byte IO_mode;
+        public byte WOR_timing;
+        public byte FEC_enable;
+        public byte PA_level;
+        public byte Get_value()
+        {
+            return (byte)(Fixed_enable << 7 | IO_mode << 6 | WOR_timing << 3 | FEC_enable << 2 | PA_level);
+        }
+    }
+    public class E45_Parameter
+    {
+        public byte ADDH;
+        public byte ADDL;
+        public byte CHAN;
+        public E45_SPED_typedef SPED = new E45_SPED_typedef();
+        public E45_OPTION_typedef OPTION = new E45_OPTION_typedef();
+        public void Convert_from_Bytes_to_Parameter(byte[] buffer)
+        {
+            ADDH = buffer[1];
+            ADDL = buffer[2];
+
+            SPED.Parity = (byte)((buffer[3] >> 6) & 0x03);
+            SPED.UART_Baud = (byte)((buffer[3] >> 3) & 0x07);
+            SPED.Air_rate = (byte)((buffer[3]) & 0x07);
+
+            CHAN = buffer[4];
+
+            OPTION.Fixed_enable = (byte)((buffer[5] >> 7) & 0x01);
+            OPTION.IO_mode = (byte)((buffer[5] >> 6) & 0x01);
+            OPTION.WOR_timing = (byte)((buffer[5] >> 3) & 0x07);
+            OPTION.FEC_enable = (byte)((buffer[5] >> 2) & 0x01);
+            OPTION.PA_level = (byte)((buffer[5]) & 0x03);
+        }
+
+    }
+}

@@ -1,0 +1,274 @@
+using System;
+
+namespace RF_Setting
+{
+    public class E54_Parameter
+    {
+        public E54_SPED_typedef SPED = new E54_SPED_typedef();
+        public byte ADDH;
+        public byte ADDL;
+        public byte CHAN;
+        public E54_OPTION_typedef OPTION = new E54_OPTION_typedef();
+
+        public void Convert_from_Bytes_to_Parameter(byte[] buffer)
+        {
+            ADDH = buffer[1];
+            ADDL = buffer[2];
+            SPED.Parity = (byte)((buffer[3] >> 6) & 0x03);
+            SPED.UART_Baud = (byte)((buffer[3] >> 3) & 0x07);
+            SPED.Air_rate = (byte)((buffer[3] >> 0) & 0x07);
+            CHAN = buffer[4];
+            OPTION.Fixed_enable = (byte)((buffer[5] >> 7) & 0x01);
+            OPTION.IO_mode = (byte)((buffer[5] >> 6) & 0x01);
+            OPTION.WOR_timing = (byte)((buffer[5] >> 3) & 0x07);
+            OPTION.FEC_enable = (byte)((buffer[5] >> 2) & 0x01);
+            OPTION.PA_level = (byte)((buffer[5] >> 0) & 0x03);
+        }
+    }
+
+    public class E54T100S2_typedef : Module
+    {
+        E54_Parameter Param = new E54_Parameter();
+
+        string Freq_string_CN = "信道CH:0 - 255  对应频率:775.1MHz + CH*0.05MHz";
+        string Freq_string_EN = "Channel:0 - 255  Frequency:775.1MHz + CH*0.05MHz";
+        string ADDR_string_CN = "地址AD: 0 - 0xFFFF";
+        string ADDR_string_EN = "Address: 0 - 0xFFFF";
+
+        public E54T100S2_typedef()
+        {
+            Preset_Param = new byte[]{ 0xC0, 0x00, 0x00, 0x18, 0x64, 0x44 };
+
+            Air_Rate_enum = new string[8];
+            Air_Rate_enum[0] = "1Kbps";
+            Air_Rate_enum[1] = "2Kbps";
+            Air_Rate_enum[2] = "5Kbps";
+            Air_Rate_enum[3] = "8Kbps";
+            Air_Rate_enum[4] = "10Kbps";
+            Air_Rate_enum[5] = "15Kbps";
+            Air_Rate_enum[6] = "20Kbps";
+            Air_Rate_enum[7] = "25Kbps";
+
+            PA_Level_enum = new string[4];
+            PA_Level_enum[0] = "20dBm";
+            PA_Level_enum[1] = "17dBm";
+            PA_Level_enum[2] = "14dBm";
+            PA_Level_enum[3] = "10dBm";
+
+            WOR_enum = new string[8];
+            WOR_enum[0] = "250ms";
+            WOR_enum[1] = "500ms";
+            WOR_enum[2] = "750ms";
+            WOR_enum[3] = "1000ms";
+            WOR_enum[4] = "1250ms";
+            WOR_enum[5] = "1500ms";
+            WOR_enum[6] = "1750ms";
+            WOR_enum[7] = "2000ms";
+
+            Name = "E30";
+            ID = 0x54;
+            Additional = 20;
+            Freq_base = 775;
+            Freq_step = 50;
+        }
+
+        public override void Write_Param(uint[] Param)
+        {
+            this.Param.SPED.UART_Baud = (byte)Param[0];
+            this.Param.SPED.Parity = (byte)Param[1];
+            if (Param[2] > 255) Param[2] = 255;
+            this.Param.CHAN = (byte)Param[2];
+            if (Param[3] > 65535) Param[3] = 65535;
+            this.Param.ADDH = (byte)(Param[3] >> 8);
+            this.Param.ADDL = (byte)(Param[3] & 0xFF);
+            this.Param.SPED.Air_rate = (byte)Param[4];
+            this.Param.OPTION.PA_level = (byte)Param[5];
+            this.Param.OPTION.IO_mode = (byte)Param[6];
+            this.Param.OPTION.FEC_enable = (byte)Param[7];
+            this.Param.OPTION.Fixed_enable = (byte)Param[8];
+            this.Param.OPTION.WOR_timing = (byte)Param[9];
+        }
+
+        public override byte[] Convert_from_Parameter_to_Bytes()
+        {
+            return new byte[] { 0xC0, Param.ADDH, Param.ADDL, Param.SPED.Get_value(), Param.CHAN, Param.OPTION.Get_value() };
+        }
+
+        public override void Convert_from_Bytes_to_Parameter(byte[] buffer)
+        {
+            Param.Convert_from_Bytes_to_Parameter(buffer);
+        }
+
+        public override string Get_Freq_String(string language)
+        {
+            if (language == "CN")
+            {
+                return Freq_string_CN;
+            }
+            else if (language == "EN")
+            {
+                return Freq_string_EN;
+            }
+            return null;
+        }
+
+        public override string Get_ADDR_String(string language)
+        {
+            if (language == "CN")
+            {
+                return ADDR_string_CN;
+            }
+            else if (language == "EN")
+            {
+                return ADDR_string_EN;
+            }
+            return null;
+        }
+
+        public override string Get_Param_Now()
+        {
+            return "0x" + Convert.ToString(Param.ADDH, 16) + ", " + "0x" + Convert.ToString(Param.ADDL, 16) + ", " + "0x" + Convert.ToString(Param.SPED.Get_value(), 16) + ", " + "0x" + Convert.ToString(Param.CHAN, 16) + ", " + "0x" + Convert.ToString(Param.OPTION.Get_value(), 16);
+        }
+
+        public override string Get_Freq_Now()
+        {
+            return ((Param.CHAN * Freq_step / 1000.0) + Freq_base + 0.1).ToString("f2") + "MHz";
+        }
+
+        public override string Get_Param_String(Module.Param_string Param, string language)
+        {
+            switch (Param)
+            {
+                case Module.Param_string.Addr:
+                    return Convert.ToString((this.Param.ADDH << 8) | this.Param.ADDL, 10);
+                case Module.Param_string.AirRate:
+                    return Air_Rate_enum[this.Param.SPED.Air_rate];
+                case Module.Param_string.Channel:
+                    return (Convert.ToString(this.Param.CHAN));
+                case Module.Param_string.FEC:
+                    if (language == "CN")
+                        return (Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]));
+                    else if (language == "EN")
+                        return (Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]));
+                    break;
+                case Module.Param_string.IO:
+                    if (language == "CN")
+                        return (Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]));
+                    else if (language == "EN")
+                        return (Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]));
+                    break;
+                case Module.Param_string.Mode:
+                    if (language == "CN")
+                        return (Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]));
+                    else if (language == "EN")
+                        return (Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]));
+                    break;
+                case Module.Param_string.Parity:
+                    return Uart_Parity_enum[this.Param.SPED.Parity];
+                case Module.Param_string.Power:
+                    return PA_Level_enum[this.Param.OPTION.PA_level];
+                case Module.Param_string.UartRate:
+                    return Uart_Rate_enum[this.Param.SPED.UART_Baud];
+                case Module.Param_string.WOR:
+                    return WOR_enum[this.Param.OPTION.WOR_timing];
+                default:
+                    break;
+            }
+            return null;
+        }
+
+        public override string Get_Param_TXB(Module.Param_string Param, string language)
+        {
+            switch (Param)
+            {
+                case Module.Param_string.Addr:
+                    if (language == "CN")
+                        return "10进制";
+                    else if (language == "EN")
+                        return "Decimal Format";
+                    break;
+                case Module.Param_string.AirRate:
+                    if (language == "CN")
+                        return "数据在空中传输的速率";
+                    else if (language == "EN")
+                        return "Data rate in the air";
+                    break;
+                case Module.Param_string.Channel:
+                    if (language == "CN")
+                        return "不同信道对应不同频率,10进制";
+                    else if (language == "EN")
+                        return "Carrier Frequency,Decimal";
+                    break;
+                case Module.Param_string.FEC:
+                    if (language == "CN")
+                        return "前向纠错算法";
+                    else if (language == "EN")
+                        return "Forward Error Correction";
+                    break;
+                case Module.Param_string.IO:
+                    if (language == "CN")
+                    {
+                        if (this.Param.OPTION.IO_mode == 0x00)
+                            return "开漏,浮空";
+                        else
+                            return "推挽,上拉";
+                    }
+                    else if (language == "EN")
+                    {
+                        if (this.Param.OPTION.IO_mode == 0x00)
+                            return "OpenDrain,Floating";
+                        else
+                            return "PushPull,PullUp";
+                    }
+                    break;
+                case Module.Param_string.Mode:
+                    if (language == "CN")
+                        return "透传或定点";
+                    else if (language == "EN")
+                        return "Open FixedMode or not";
+                    break;
+                case Module.Param_string.Parity:
+                    if (language == "CN")
+                    {
+                        if (this.Param.SPED.Parity == 0x00 || this.Param.SPED.Parity == 0x03)
+                            return "无奇偶校验";
+                        else if (this.Param.SPED.Parity == 0x01)
+                            return "奇校验";
+                        else if (this.Param.SPED.Parity == 0x02)
+                            return "偶校验";
+                    }
+                    else if (language == "EN")
+                    {
+                        if (this.Param.SPED.Parity == 0x00 || this.Param.SPED.Parity == 0x03)
+                            return "None Parity";
+                        else if (this.Param.SPED.Parity == 0x01)
+                            return "Odd Parity";
+                        else if (this.Param.SPED.Parity == 0x02)
+                            return "Even Parity";
+                    }
+                    break;
+                case Module.Param_string.Power:
+                    if (language == "CN")
+                        return "模块发射功率";
+                    else if (language == "EN")
+                        return "RF Output Power";
+                    break;
+                case Module.Param_string.UartRate:
+                    if (language == "CN")
+                        return "串口波特率";
+                    else if (language == "EN")
+                        return "Uart BaudRate";
+                    break;
+                case Module.Param_string.WOR:
+                    if (language == "CN")
+                        return "无线唤醒时间";
+                    else if (language == "EN")
+                        return "Work On Radio Timing";
+                    break;
+                default:
+                    break;
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,214 @@
+using System;
+
+namespace RF_Setting
+{
+    public class E32TTL5W_typedef : Module
+    {
+        #region Define Private Property
+        private E32_Parameter Param = new E32_Parameter();
+        private string Freq_string_CN = "信道CH:0 - 31  对应频率:425MHz + CH*1MHz";
+        private string Freq_string_EN = "Channel:0 - 31  Frequency:425MHz + CH*1MHz";
+        private string ADDR_string_CN = "地址AD: 0 - 0xFFFF";
+        private string ADDR_string_EN = "Address: 0 - 0xFFFF";
+        #endregion
+
+        #region Define Constructor
+        public E32TTL5W_typedef()
+        {
+            //Codind bytes
+            Preset_Param = new byte[6];
+            Preset_Param[0] = 0xC0;
+            Preset_Param[1] = 0x00;
+            Preset_Param[2] = 0x00;
+            Preset_Param[3] = 0x1A;
+            Preset_Param[4] = 0x17;
+            Preset_Param[5] = 0x44;
+
+            Air_Rate_enum = new string[6];
+            Air_Rate_enum[0] = "0.3Kbps";
+            Air_Rate_enum[1] = "1.2Kbps";
+            Air_Rate_enum[2] = "2.4Kbps";
+            Air_Rate_enum[3] = "4.8Kbps";
+            Air_Rate_enum[4] = "9.6Kbps";
+            Air_Rate_enum[5] = "19.2Kbps";
+
+            PA_Level_enum = new string[1];
+            PA_Level_enum[0] = "37dBm";
+
+            WOR_enum = new string[8];
+            WOR_enum[0] = "250ms";
+            WOR_enum[1] = "500ms";
+            WOR_enum[2] = "750ms";
+            WOR_enum[3] = "1000ms";
+            WOR_enum[4] = "1250ms";
+            WOR_enum[5] = "1500ms";
+            WOR_enum[6] = "1750ms";
+            WOR_enum[7] = "2000ms";
+
+            Name = "E32";
+            ID = 50;
+            Additional = 0x25;
+
+            Freq_base = 410;
+            Freq_step = 1000;
+        }
+        #endregion
+
+        #region Define Public methods
+        public override void Write_Param(uint[] Param)
+        {
+            this.Param.SPED.UART_Baud = (byte)Param[0];
+            this.Param.SPED.Parity = (byte)Param[1];
+            //Param[2] CH
+            if (Param[2] > 31) {Param[2] = 31;}
+            this.Param.CHAN = (byte)Param[2];
+
+            //Param[3] ADDR
+            if (Param[3] > 0xFFFF) { Param[3] = 0xFFFF; }
+            this.Param.ADDH = (byte)(Param[3] >> 8);
+            this.Param.ADDL = (byte)(Param[3] & 0x00ff);
+
+            this.Param.SPED.Air_rate = (byte)Param[4];
+            this.Param.OPTION.PA_level = (byte)Param[5];
+            this.Param.OPTION.IO_mode = (byte)Param[6];
+            this.Param.OPTION.FEC_enable = (byte)Param[7];
+            this.Param.OPTION.Fixed_enable = (byte)Param[8];
+            this.Param.OPTION.WOR_timing = (byte)Param[9];
+        }
+
+        public override byte[] Convert_from_Parameter_to_Bytes()
+        {
+            byte[] Param_byte = new byte[6];
+            Param_byte[0] = 0xC0;
+            Param_byte[1] = this.Param.ADDH;
+            Param_byte[2] = this.Param.ADDL;
+            Param_byte[3] = this.Param.SPED.Get_value();
+            Param_byte[4] = this.Param.CHAN;
+            Param_byte[5] = this.Param.OPTION.Get_value();
+
+            return Param_byte;
+        }
+
+        public override void Convert_from_Bytes_to_Parameter(byte[] buffer)
+        {
+            this.Param.Convert_from_Bytes_to_Parameter(buffer);
+        }
+
+
+        public override string Get_Freq_String(string language)
+        {
+            if(language == "CN")
+            {
+                return Freq_string_CN;
+            }
+            else if (language == "EN")
+            {
+                return Freq_string_EN;
+            }
+            else { return null; }
+        }
+
+        public override string Get_ADDR_String(string language)
+        {
+            if (language == "CN")
+            {
+                return ADDR_string_CN;
+            }
+            else if(language == "EN")
+            {
+                return ADDR_string_EN;
+            }
+            else { return null; }
+        }
+
+        public override string Get_Param_Now()
+        {
+            return "0x" + Convert.ToString(this.Param.ADDH, 16) +
+    ", 0x" + Convert.ToString(this.Param.ADDL, 16) +
+    ", 0x" + Convert.ToString(this.Param.SPED.Get_value(), 16) +
+    ", 0x" + Convert.ToString(this.Param.CHAN, 16) +
+    ", 0x" + Convert.ToString(this.Param.OPTION.Get_value(), 16);
+        }
+
+        public override string Get_Freq_Now()
+        {
+            return (((this.Param.CHAN * this.Freq_step) / 1000.0) + this.Freq_base).ToString("f1") + "MHz";
+        }
+
+        public override string Get_Param_String(Param_string Param, string language)
+        {
+            switch (Param)
+            {
+                case Param_string.Addr: return Convert.ToString((this.Param.ADDH << 8) | this.Param.ADDL, 10);
+                case Param_string.AirRate: return Air_Rate_enum[(int)(this.Param.SPED.Air_rate)];
+                case Param_string.Channel: return Convert.ToString(this.Param.CHAN);
+                case Param_string.FEC:
+                    if (language == "CN") { return Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]); }
+                    else if (language == "EN") { return Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]); }
+                    else { return null; }
+                case Param_string.IO:
+                    if (language == "CN") { return Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]); }
+                    else if (language == "EN") { return Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]); }
+                    else { return null; }
+                case Param_string.Mode:
+                    if (language == "CN") { return Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]); }
+                    else if (language == "EN") { return Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]); }
+                    else { return null; }
+                case Param_string.Parity: return Uart_Parity_enum[(int)(this.Param.SPED.Parity)];
+                case Param_string.Power: return PA_Level_enum[(int)(this.Param.OPTION.PA_level)];
+                case Param_string.UartRate: return Uart_Rate_enum[(int)(this.Param.SPED.UART_Baud)];
+                case Param_string.WOR: return WOR_enum[(int)(this.Param.OPTION.WOR_timing)];
+                default: return null;
+            }
+        }
+
+        public override string Get_Param_TXB(Param_string Param, string language)
+        {
+            switch (Param)
+            {
+                case Param_string.Addr:
+                    if (language == "CN") { return "10进制"; }
+                    else if (language == "EN") { return "Decimal Format"; }
+                    else { return null; }
+                case Param_string.AirRate:
+                    if (language == "CN") { return "数据在空中传输的速率"; }
+                    else if (language == "EN") { return "Data rate in the air"; }
+                    else { return null; }
+                case Param_string.Channel:
+                    if (language == "CN") { return "不同信道对应不同频率,10进制"; }
+                    else if (language == "EN") { return "Carrier Frequency,Decimal"; }
+                    else { return null; }
+                case Param_string.FEC:
+                    if (language == "CN") { return "前向纠错算法"; }
+                    else if (language == "EN") { return "Forward Error Correction"; }
+                    else { return null; }
+                case Param_string.IO:
+                    if (language == "CN") { return (this.Param.OPTION.IO_mode == 0x00) ? "开漏,浮空" : "推挽,上拉"; }
+                    else if (language == "EN") { return (this.Param.OPTION.IO_mode == 0x00) ? "OpenDrain,Floating" : "PushPull,PullUp"; }
+                    else { return null; }
+                case Param_string.Mode:
+                    if (language == "CN") { return "透传或定点"; }
+                    else if (language == "EN") { return "Open FixedMode or not"; }
+                    else { return null; }
+                case Param_string.Parity:
+                    if (language == "CN") { return (this.Param.SPED.Parity == 0x00 || this.Param.SPED.Parity == 0x03) ? "无奇偶校验" : (this.Param.SPED.Parity == 0x01) ? "奇校验" : (this.Param.SPED.Parity == 0x02) ? "偶校验" : null; }
+                    else if (language == "EN") { return (this.Param.SPED.Parity == 0x00 || this.Param.SPED.Parity == 0x03) ? "None Parity" : (this.Param.SPED.Parity == 0x01) ? "Odd Parity" : (this.Param.SPED.Parity == 0x02) ? "Even Parity" : null; }
+                    else { return null; }
+                case Param_string.Power:
+                    if (language == "CN") { return "模块发射功率"; }
+                    else if (language == "EN") { return "RF Output Power"; }
+                    else { return null; }
+                case Param_string.UartRate:
+                    if (language == "CN") { return "串口波特率"; }
+                    else if (language == "EN") { return "Uart BaudRate"; }
+                    else { return null; }
+                case Param_string.WOR:
+                    if (language == "CN") { return "无线唤醒时间"; }
+                    else if (language == "EN") { return "Work On Radio Timing"; }
+                    else { return null; }
+                default: return null;
+            }
+        }
+        #endregion
+    }
+}

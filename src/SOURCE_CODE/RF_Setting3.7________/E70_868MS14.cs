@@ -1,0 +1,279 @@
+using System;
+using System.IO.Ports;
+
+
+namespace RF_Setting
+{
+    public class E70_868MS14_typedef : Module
+    {
+        E70_Parameter Param = new E70_Parameter();
+        string Freq_string_CN = "信道CH:0 - 31  对应频率:861MHz + CH*0.5MHz";
+        string Freq_string_EN = "Channel:0 - 31  " + "Frequency:861MHz + CH*0.5MHz";
+        string ADDR_string_CN = "地址AD: 0 - 0xFFFF";
+        string ADDR_string_EN = "Address: 0 - 0xFFFF";
+
+
+        public E70_868MS14_typedef()
+        {
+            Preset_Param = new byte[6];
+            Preset_Param[0] = (byte)0xC0;
+            Preset_Param[1] = (byte)0x00;
+            Preset_Param[2] = (byte)0x00;
+            Preset_Param[3] = (byte)0x18;
+            Preset_Param[4] = (byte)0x4E;
+            Preset_Param[5] = (byte)0x1C;
+
+            Air_Rate_enum = new string[8];
+            Air_Rate_enum[0] = "2.5Kbps";
+            Air_Rate_enum[1] = "5.0Kbps";
+            Air_Rate_enum[2] = "12Kbps";
+            Air_Rate_enum[3] = "28Kbps";
+            Air_Rate_enum[4] = "64Kbps";
+            Air_Rate_enum[5] = "168Kbps";
+            Air_Rate_enum[6] = "168Kbps";
+            Air_Rate_enum[7] = "168Kbps";
+
+            PA_Level_enum = new string[4];
+            PA_Level_enum[0] = "14dBm";
+            PA_Level_enum[1] = "10dBm";
+            PA_Level_enum[2] = "7dBm";
+            PA_Level_enum[3] = "4dBm";
+
+            WOR_enum = new string[8];
+            WOR_enum[0] = "500MS";
+            WOR_enum[1] = "1000MS";
+            WOR_enum[2] = "1500MS";
+            WOR_enum[3] = "2000MS";
+            WOR_enum[4] = "2500MS";
+            WOR_enum[5] = "3000MS";
+            WOR_enum[6] = "3500MS";
+            WOR_enum[7] = "4000MS";
+
+            Name = "E70";
+            ID = 112;
+            Additional = 14;
+            CenterFreq = 7;
+            Freq_base = 861;
+            Freq_step = 500;
+            Is_Reserved2_used = true;//使用了Reserved2参数
+            Reserved2_lable_CN = "包长设定";
+            Reserved2_lable_EN = "Set PLength";
+            Reserved2_enum_CN = new string[8];
+            Reserved2_enum_CN[0] = "16 Bytes";
+            Reserved2_enum_CN[1] = "32 Bytes";
+            Reserved2_enum_CN[2] = "64 Bytes";
+            Reserved2_enum_CN[3] = "128 Bytes";
+            Reserved2_enum_CN[4] = "256 Bytes";
+            Reserved2_enum_CN[5] = "512 Bytes";
+            Reserved2_enum_CN[6] = "1K Bytes";
+            Reserved2_enum_CN[7] = "2K Bytes";
+
+            Reserved2_enum_EN = new string[8];
+            Reserved2_enum_EN[0] = "16 Bytes";
+            Reserved2_enum_EN[1] = "32 Bytes";
+            Reserved2_enum_EN[2] = "64 Bytes";
+            Reserved2_enum_EN[3] = "128 Bytes";
+            Reserved2_enum_EN[4] = "256 Bytes";
+            Reserved2_enum_EN[5] = "512 Bytes";
+            Reserved2_enum_EN[6] = "1K Bytes";
+            Reserved2_enum_EN[7] = "2K Bytes";
+        }
+
+        //将读取到的各项参数写入类中
+        //Param[]是一个uint类的数组,里面保存着从UI读取到的数据
+        //UI中(模块类型-参数1,参数2,信道号,地址...)对应Param[0][1][2][3]...
+        public override void Write_Param(uint[] Param)
+        {
+            this.Param.SPED.UART_Baud = (byte)Param[0];
+            this.Param.SPED.Parity = (byte)Param[1];
+
+            if (Param[2] > 31)
+            {
+                Param[2] = 31;
+            }
+            this.Param.CHANLEN.CHAN = (byte)Param[2];
+
+            if (Param[3] > 65535)
+            {
+                Param[3] = 65535;
+            }
+            this.Param.ADDH = (byte)(Param[3] >> 8);
+            this.Param.ADDL = (byte)(Param[3] & 0xFF);
+
+            this.Param.SPED.Air_rate = (byte)Param[4];
+            this.Param.OPTION.PA_level = (byte)Param[5];
+            this.Param.OPTION.IO_mode = (byte)Param[6];
+            this.Param.OPTION.FEC_enable = (byte)Param[7];
+            this.Param.OPTION.Fixed_enable = (byte)Param[8];
+            this.Param.OPTION.WOR_timing = (byte)Param[9];
+            this.Param.CHANLEN.PACKAGE_length = (byte)Param[11];
+        }
+
+        //一次转换所有参数到字节流
+        public override byte[] Convert_from_Parameter_to_Bytes()
+        {
+            byte[] buffer = new byte[6];
+
+            //写入参数头 0xC0:保存参数  0xC2:仅此一次有效
+            buffer[0] = (byte)0xC0;
+
+            buffer[1] = (byte)Param.ADDH;
+            buffer[2] = (byte)Param.ADDL;
+            buffer[3] = (byte)Param.SPED.Get_value();
+            buffer[4] = (byte)Param.CHANLEN.Get_value();
+            buffer[5] = (byte)Param.OPTION.Get_value();
+
+            return buffer;
+        }
+
+        //一次将设备中的参数字节流转换为各项参数,写入Parameter中
+        public override void Convert_from_Bytes_to_Parameter(byte[] buffer)
+        {
+            this.Param.Convert_from_Bytes_to_Parameter(buffer);
+        }
+
+        //将射频频点和配置地址的描述返回给UI去显示
+        public override string Get_Freq_String(string language)
+        {
+            if (language == "CN") return Freq_string_CN;
+            else if (language == "EN") return Freq_string_EN;
+            else return null;
+        }
+
+        public override string Get_ADDR_String(string language)
+        {
+            if (language == "CN") return ADDR_string_CN;
+            else if (language == "EN") return ADDR_string_EN;
+            else return null;
+        }
+
+        public override string Get_Param_Now()
+        {
+            return "0x" + System.Convert.ToString(Param.ADDH, 16) + ", "
+            + "0x" + System.Convert.ToString(Param.ADDL, 16) + ", "
+            + "0x" + System.Convert.ToString(Param.SPED.Get_value(), 16) + ", "
+            + "0x" + System.Convert.ToString(Param.CHANLEN.Get_value(), 16) + ", "
+            + "0x" + System.Convert.ToString(Param.OPTION.Get_value(), 16);
+        }
+
+        public override string Get_Freq_Now()
+        {
+            return ((Param.CHANLEN.CHAN) * Freq_step / 1000.0 + Freq_base).ToString("f1") + "MHz";
+        }
+
+        public override string Get_Param_String(Param_string Param, string language)
+        {
+            switch (Param)
+            {
+                case Param_string.Addr:
+                    return System.Convert.ToString(((this.Param.ADDH) << 8) + (this.Param.ADDL), 10);
+                case Param_string.AirRate:
+                    return Air_Rate_enum[this.Param.SPED.Air_rate];
+                case Param_string.Channel:
+                    return System.Convert.ToString(this.Param.CHANLEN.CHAN);
+                case Param_string.FEC:
+                    if (language == "CN") return System.Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+                    else if (language == "EN") return System.Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+                    else break;
+                case Param_string.IO:
+                    if (language == "CN") return System.Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                    else if (language == "EN") return System.Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                    else break;
+                case Param_string.Mode:
+                    if (language == "CN") return System.Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                    else if (language == "EN") return System.Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                    else break;
+                case Param_string.Parity:
+                    return Uart_Parity_enum[this.Param.SPED.Parity];
+                case Param_string.Power:
+                    return PA_Level_enum[(this.Param.OPTION.PA_level)];
+                case Param_string.UartRate:
+                    return Uart_Rate_enum[this.Param.SPED.UART_Baud];
+                case Param_string.WOR:
+                    return WOR_enum[this.Param.OPTION.WOR_timing];
+                case Param_string.Reserved2:
+                    if (language == "CN") return Reserved2_enum_CN[this.Param.CHANLEN.PACKAGE_length];
+                    else if (language == "EN") return Reserved2_enum_EN[this.Param.CHANLEN.PACKAGE_length];
+                    else break;
+
+
+            }
+
+            return null;
+        }
+
+        public override string Get_Param_TXB(Param_string Param, string language)
+        {
+            switch (Param)
+            {
+                case Param_string.Addr:
+                    if (language == "CN") return "10进制";
+                    else if (language == "EN") return "Decimal Format";
+                    break;
+                case Param_string.AirRate:
+                    if (language == "CN") return "数据在空中传输的速率";
+                    else if (language == "EN") return "Data rate in the air";
+                    break;
+                case Param_string.Channel:
+                    if (language == "CN") return "不同信道对应不同频率,10进制";
+                    else if (language == "EN") return "Carrier Frequency,Decimal";
+                    break;
+                case Param_string.FEC:
+                    if (language == "CN") return "前向纠错算法";
+                    else if (language == "EN") return "Forward Error Correction";
+                    break;
+                case Param_string.IO:
+                    if (language == "CN")
+                    {
+                        if (this.Param.OPTION.IO_mode == 0) return "开漏,浮空";
+                        else return "推挽,上拉";
+                    }
+                    else if (language == "EN")
+                    {
+                        if (this.Param.OPTION.IO_mode == 0) return "OpenDrain,Floating";
+                        else return "PushPull,PullUp";
+                    }
+                    break;
+                case Param_string.Mode:
+                    if (language == "CN") return "透传或定点";
+                    else if (language == "EN") return "Open FixedMode or not";
+                    break;
+                case Param_string.Parity:
+                    if (language == "CN")
+                    {
+                        if (this.Param.SPED.Parity == 0 || this.Param.SPED.Parity == 3) return "无奇偶校验";
+                        else if (this.Param.SPED.Parity == 1) return "奇校验";
+                        else if (this.Param.SPED.Parity == 2) return "偶校验";
+                    }
+                    else if (language == "EN")
+                    {
+                        if (this.Param.SPED.Parity == 0 || this.Param.SPED.Parity == 3) return "None Parity";
+                        else if (this.Param.SPED.Parity == 1) return "Odd Parity";
+                        else if (this.Param.SPED.Parity == 2) return "Even Parity";
+                    }
+                    break;
+                case Param_string.Power:
+                    if (language == "CN") return "模块发射功率";
+                    else if (language == "EN") return "RF Output Power";
+                    break;
+                case Param_string.UartRate:
+                    if (language == "CN") return "串口波特率";
+                    else if (language == "EN") return "Uart BaudRate";
+                    break;
+                case Param_string.WOR:
+                    if (language == "CN") return "无线唤醒时间";
+                    else if (language == "EN") return "Work On Radio Timing";
+                    break;
+                case Param_string.Reserved2:
+                    if (language == "CN") return "设置连传发送包长度";
+                    else if (language == "EN") return "Set the length of sending data ";
+                    break;
+
+
+            }
+
+            return null;
+        }
+
+    }
+}

@@ -1,0 +1,278 @@
+using System;
+
+namespace RF_Setting
+{
+    //ADTU活动代码表
+    public class E3ADTU50_typedef : Module
+    {
+        private E31_Parameter Param = new E31_Parameter();
+        private string Freq_string_CN = "信道CH:0 - 255  对应频率:425MHz + CH*0.1MHz";
+        private string Freq_string_EN = "Channel:0 - 255  Frequency:425MHz + CH*0.1MHz";
+        private string ADDR_string_CN = "地址AD: 0 - 0xFFFF";
+        private string ADDR_string_EN = "Address: 0 - 0xFFFF";
+
+        public E3ADTU50_typedef()
+        {
+            Preset_Param = new byte[6];
+            Preset_Param[0] = 0xC0;
+            Preset_Param[1] = 0x00;
+            Preset_Param[2] = 0x00;
+            Preset_Param[3] = 0x18;
+            Preset_Param[4] = 0x50;
+            Preset_Param[5] = 0x44;
+            Air_Rate_enum = new string[8];
+            Air_Rate_enum[0] = "1.2Kbps";
+            Air_Rate_enum[1] = "2.4Kbps";
+            Air_Rate_enum[2] = "4.8Kbps";
+            Air_Rate_enum[3] = "9.6Kbps";
+            Air_Rate_enum[4] = "19.2Kbps";
+            Air_Rate_enum[5] = "38.4Kbps";
+            Air_Rate_enum[6] = "50Kbps";
+            Air_Rate_enum[7] = "70Kbps";
+            PA_Level_enum = new string[4];
+            PA_Level_enum[0] = "17dBm";
+            PA_Level_enum[1] = "14dBm";
+            PA_Level_enum[2] = "10dBm";
+            PA_Level_enum[3] = "7dBm";
+
+            WOR_enum = new string[8];
+            WOR_enum[0] = "250ms";
+            WOR_enum[1] = "500ms";
+            WOR_enum[2] = "750ms";
+            WOR_enum[3] = "1000ms";
+            WOR_enum[4] = "1250ms";
+            WOR_enum[5] = "1500ms";
+            WOR_enum[6] = "1750ms";
+            WOR_enum[7] = "2000ms";
+            Name = $"E3A";
+            ID = 0x3A;
+            Additional = 17;
+            Freq_base = 425.0;
+            Freq_step = 100;
+        }
+
+        public override void Write_Param(uint[] Param)
+        {
+            //Param 0-9
+            this.Param.SPED.UART_Baud = (byte)Param[0];
+            this.Param.SPED.Parity = (byte)Param[1];
+            if (Param[2] > 255)
+                Param[2] = 255;
+            this.Param.CHAN = (byte)Param[2];
+            if (Param[3] > 0xFFFF)
+                Param[3] = 0xFFFF;
+            this.Param.ADDH = (byte)(Param[3] >> 8);
+            this.Param.ADDL = (byte)(Param[3] & 0xFF);
+            this.Param.SPED.Air_rate = (byte)Param[4];
+            this.Param.OPTION.PA_level = (byte)Param[5];
+            this.Param.OPTION.IO_mode = (byte)Param[6];
+            this.Param.OPTION.FEC_enable = (byte)Param[7];
+            this.Param.OPTION.Fixed_enable = (byte)Param[8];
+            this.Param.OPTION.WOR_timing = (byte)Param[9];
+        }
+
+        public override byte[] Convert_from_Parameter_to_Bytes()
+        {
+            byte[] SendData = new byte[6];
+            SendData[0] = 0xC0;
+            SendData[1] = Param.ADDH;
+            SendData[2] = Param.ADDL;
+            SendData[3] = Param.SPED.Get_value();
+            SendData[4] = Param.CHAN;
+            SendData[5] = Param.OPTION.Get_value();
+            return SendData;
+        }
+
+        public override void Convert_from_Bytes_to_Parameter(byte[] buffer)
+        {
+            Param.Convert_from_Bytes_to_Parameter(buffer);
+        }
+
+        public override string Get_Freq_String(string language)
+        {
+            if (language == "CN")
+                return Freq_string_CN;
+            else if (language == "EN")
+                return Freq_string_EN;
+            else
+                return null;
+        }
+
+        public override string Get_ADDR_String(string language)
+        {
+            if (language == "CN")
+                return ADDR_string_CN;
+            else if (language == "EN")
+                return ADDR_string_EN;
+            else
+                return null;
+        }
+
+        public override string Get_Param_Now()
+        {
+            return "0x" + Convert.ToString(Param.ADDH, 16) + ", 0x" + Convert.ToString(Param.ADDL, 16) + ", 0x" +
+                    Convert.ToString(Param.SPED.Get_value(), 16) + ", 0x" + Convert.ToString(Param.CHAN, 16) + ", 0x" +
+                    Convert.ToString(Param.OPTION.Get_value(), 16);
+        }
+
+        public override string Get_Freq_Now()
+        {
+            return ((Param.CHAN * this.Freq_step / 1000.0) + (this.Freq_base)).ToString("f1") + "MHz";
+        }
+
+        public override string Get_Param_String(Module.Param_string Param, string language)
+        {
+            switch (Param)
+            {
+                case Module.Param_string.Addr:
+                    return Convert.ToString((this.Param.ADDH << 8) | this.Param.ADDL, 10);
+                case Module.Param_string.AirRate:
+                    return this.Air_Rate_enum[this.Param.SPED.Air_rate];
+                case Module.Param_string.Channel:
+                    return Convert.ToString(this.Param.CHAN);
+                case Module.Param_string.FEC:
+                    if (language == "CN")
+                        return Convert.ToString(this.FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+                    else if (language == "EN")
+                        return Convert.ToString(this.FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+                    else
+                        return null;
+                case Module.Param_string.IO:
+                    if (language == "CN")
+                        return Convert.ToString(this.IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                    else if (language == "EN")
+                        return Convert.ToString(this.IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                    else
+                        return null;
+                case Module.Param_string.Mode:
+                    if (language == "CN")
+                        return Convert.ToString(this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                    else if (language == "EN")
+                        return Convert.ToString(this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                    else
+                        return null;
+                case Module.Param_string.Parity:
+                    return this.Uart_Parity_enum[this.Param.SPED.Parity];
+                case Module.Param_string.Power:
+                    return this.PA_Level_enum[this.Param.OPTION.PA_level];
+                case Module.Param_string.UartRate:
+                    return this.Uart_Rate_enum[this.Param.SPED.UART_Baud];
+                case Module.Param_string.Reserved2:
+                    return null;
+                case Module.Param_string.WOR:
+                    return WOR_enum[this.Param.OPTION.WOR_timing];
+                default:
+                    return null;
+            }
+        }
+
+        public override string Get_Param_TXB(Module.Param_string Param, string language)
+        {
+            switch (Param)
+            {
+                case Module.Param_string.Addr:
+                    if (language == "CN")
+                        return "10进制";
+                    else if (language == "EN")
+                        return "Decimal Format";
+                    else
+                        return null;
+                case Module.Param_string.AirRate:
+                    if (language == "CN")
+                        return "数据在空中传输的速率";
+                    else if (language == "EN")
+                        return "Data rate in the air";
+                    else
+                        return null;
+                case Module.Param_string.Channel:
+                    if (language == "CN")
+                        return "不同信道对应不同频率,10进制";
+                    else if (language == "EN")
+                        return "Carrier Frequency,Decimal";
+                    else
+                        return null;
+                case Module.Param_string.FEC:
+                    if (language == "CN")
+                        return "前向纠错算法";
+                    else if (language == "EN")
+                        return "Forward Error Correction";
+                    else
+                        return null;
+                case Module.Param_string.IO:
+                    if (language == "CN")
+                    {
+                        if (this.Param.OPTION.IO_mode == 0)
+                            return "开漏,浮空";
+                        else
+                            return "推挽,上拉";
+                    }
+                    else if (language == "EN")
+                    {
+                        if (this.Param.OPTION.IO_mode == 0)
+                            return "OpenDrain,Floating";
+                        else
+                            return "PushPull,PullUp";
+                    }
+                    else
+                        return null;
+                case Module.Param_string.Mode:
+                    if (language == "CN")
+                        return "透传或定点";
+                    else if (language == "EN")
+                        return "Open FixedMode or not";
+                    else
+                        return null;
+                case Module.Param_string.Parity:
+                    if (language == "CN")
+                    {
+                        if (this.Param.SPED.Parity == 0 || this.Param.SPED.Parity == 3)
+                            return "无奇偶校验";
+                        else if (this.Param.SPED.Parity == 1)
+                            return "奇校验";
+                        else if (this.Param.SPED.Parity == 2)
+                            return "偶校验";
+                        else
+                            return null;
+                    }
+                    else if (language == "EN")
+                    {
+                        if (this.Param.SPED.Parity == 0 || this.Param.SPED.Parity == 3)
+                            return "None Parity";
+                        else if (this.Param.SPED.Parity == 1)
+                            return "Odd Parity";
+                        else if (this.Param.SPED.Parity == 2)
+                            return "Even Parity";
+                        else
+                            return null;
+                    }
+                    else
+                        return null;
+                case Module.Param_string.Power:
+                    if (language == "CN")
+                        return "模块发射功率";
+                    else if (language == "EN")
+                        return "RF Output Power";
+                    else
+                        return null;
+                case Module.Param_string.UartRate:
+                    if (language == "CN")
+                        return "串口波特率";
+                    else if (language == "EN")
+                        return "Uart BaudRate";
+                    else
+                        return null;
+                case Module.Param_string.Reserved2:
+                    return null;
+                case Module.Param_string.WOR:
+                    if (language == "CN")
+                        return "无线唤醒时间";
+                    else if (language == "EN")
+                        return "Work On Radio Timing";
+                    else
+                        return null;
+                default:
+                    return null;
+            }
+        }
+    }
+}

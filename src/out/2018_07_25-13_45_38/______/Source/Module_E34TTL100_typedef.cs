@@ -1,0 +1,402 @@
+using System;
+
+namespace RF_Setting
+{
+ //E34-TTL-100 无线串口模块
+    public class E34TTL100_typedef : Module
+    {
+        private ushort Freq_base0 = 2400;
+        private ushort Freq_base1 = 2508;
+        private E34_Parameter Param = new E34_Parameter(); 
+
+        private string Freq_string_CN = "信道CH:0 - 11  对应频率:2400M - 2518M";
+        private string Freq_string_EN = "Channel:0 - 11  Frequency:2400M -2518M";
+        private string ADDR_string_CN = "地址AD: 0 - 0xFFF";
+        private string ADDR_string_EN = "Address: 0 - 0xFFF";
+
+        public E34TTL100_typedef()
+        {
+            Preset_Param = new byte[6];
+            Preset_Param[0] = 192;
+            Preset_Param[1] = 240;
+            Preset_Param[2] = 0;
+            Preset_Param[3] = 24;
+            Preset_Param[4] = 0;
+            Preset_Param[5] = 0x40;//default: 20dBm TransparentMode IO_pushPull
+
+            Air_Rate_enum = new string[4];
+            Air_Rate_enum[0] = "250Kbps";
+            Air_Rate_enum[1] = "1Mbps";
+            Air_Rate_enum[2] = "2Mbps";
+            Air_Rate_enum[3] = "2Mbps";
+
+            PA_Level_enum = new string[4];
+            PA_Level_enum[0] = "20dBm";
+            PA_Level_enum[1] = "14dBm";
+            PA_Level_enum[2] = "8dBm";
+            PA_Level_enum[3] = "2dBm";
+
+            Name = "E34";
+            ID = 52;//0x34
+            Additional = 20;
+            Freq_step = 1000;
+            Is_Reserved1_used = true;
+            Reserved1_lable_CN = "重发次数";
+            Reserved1_lable_EN = "Resend Times";
+        }
+
+
+
+        public override void Write_Param(uint[] Param)
+        {
+            this.Param.SPED.UART_Baud = (byte)Param[0];
+            this.Param.SPED.Parity = (byte)Param[1];
+
+            if (Param[2] > 11)
+            {
+                Param[2] = 11;//强制限制在B
+            }
+
+            this.Param.CHAN = (byte)Param[2];
+
+            if (Param[3] > 0xFFF)
+            {
+                Param[3] = 0xFFF;//强制限制在FFF
+            }
+            this.Param.ADDH = (byte)(Param[3] >> 8);
+            this.Param.ADDL = (byte)(Param[3] & 0xFF);
+            this.Param.SPED.Air_rate = (byte)Param[4];
+            this.Param.OPTION.PA_level = (byte)Param[5];
+            this.Param.OPTION.IO_mode = (byte)Param[6];
+            this.Param.OPTION.Fixed_enable = (byte)Param[8];
+            if (Param[10] > 0xF)
+            {
+                Param[10] = 0xF;//强制限制在15
+            }
+            this.Param.ReSend_times = (byte)Param[10];
+        }
+        public override byte[] Convert_from_Parameter_to_Bytes()
+        {
+            byte C0 = 0xC0;
+            byte ADDH = (byte)((Param.ReSend_times << 4) | Param.ADDH);
+            byte ADDL = Param.ADDL;
+            byte REG0 = Param.SPED.Get_value();
+            byte REG1 = Param.CHAN;
+            byte REG2 = Param.OPTION.Get_value();
+
+            byte[] buffer = new byte[] { C0, ADDH, ADDL, REG0, REG1, REG2 };
+            return buffer;
+        }
+
+        public override void Convert_from_Bytes_to_Parameter(byte[] buffer)
+        {
+            Param.Convert_from_Bytes_to_Parameter(buffer);
+        }
+
+        public override string Get_Freq_String(string language)
+        {
+            if (language == "CN")
+            {
+                return Freq_string_CN;
+            }
+            else if (language == "EN")
+            {
+                return Freq_string_EN;
+            }
+            else
+            {
+                return null;
+            }
+        }
+
+        public override string Get_ADDR_String(string language)
+        {
+            if (language == "CN")
+            {
+                return ADDR_string_CN;
+            }
+            else if (language == "EN")
+            {
+                return ADDR_string_EN;
+            }
+            else
+            {
+                return null;
+            }
+        }
+
+        public override string Get_Param_Now()
+        {
+            byte ADDH = (byte)((Param.ReSend_times << 4) | Param.ADDH);
+            return "0x" + Convert.ToString(ADDH, 16) + ", 0x" + Convert.ToString(Param.ADDL, 16) + ", 0x" + Convert.ToString(Param.SPED.Get_value(), 16) + ", 0x" + Convert.ToString(Param.CHAN, 16) + ", 0x" + Convert.ToString(Param.OPTION.Get_value(), 16);
+        }
+
+        public override string Get_Freq_Now()
+        {
+            //2018-07-23 通道0至5从基频0起算, 通道6至11从基频1起算(CH-6)
+            if (Param.CHAN <= 5)
+            {
+                return (Param.CHAN * Freq_step / 1000d + Freq_base0).ToString("f1")+"MHz";
+            }
+            else
+            {
+                return ((Param.CHAN-6) * Freq_step / 1000d + Freq_base1).ToString("f1")+"MHz";
+            }
+        }
+
+        public override string Get_Param_String(Param_string Param, string language)
+        {
+            switch (Param)
+            {
+                case Param_string.Addr:
+                    return Convert.ToString(this.Param.ADDH << 8 | this.Param.ADDL, 10);
+                case Param_string.AirRate:
+                    return Air_Rate_enum[this.Param.SPED.Air_rate];
+                case Param_string.Channel:
+                    return Convert.ToString(this.Param.CHAN);
+                case Param_string.FEC:
+                    return null;
+                case Param_string.IO:
+                    if(language=="CN")
+                    {
+                        return Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                    }
+                    else if (language == "EN")
+                    {
+                        return Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                    }
+                    else
+                    {
+                        return null;
+                    }
+                case Param_string.Mode:
+                    if (language == "CN")
+                    {
+                        return Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                    }
+                    else if (language == "EN")
+                    {
+                        return Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                    }
+                    else
+                    {
+                        return null;
+                    }
+                case Param_string.Parity:
+                    return Uart_Parity_enum[this.Param.SPED.Parity];
+                case Param_string.Power:
+                    return PA_Level_enum[this.Param.OPTION.PA_level];
+                case Param_string.UartRate:
+                    return Uart_Rate_enum[this.Param.SPED.UART_Baud];
+                case Param_string.WOR:
+                    return null;
+                case Param_string.Reserved1:
+                    return Convert.ToString(this.Param.ReSend_times);
+                case Param_string.Reserved2:
+                    return null;
+                default:
+                    return null;
+            }
+
+            
+        }
+
+        public override string Get_Param_TXB(Param_string Param, string language)
+        {
+            switch (Param)
+            {
+                case Param_string.Addr:
+                    if (language == "CN")
+                    {
+                        return "10进制";
+                    }
+                    else if (language == "EN")
+                    {
+                        return "Decimal Format";
+                    }
+                    else
+                    {
+                        return null;
+                    }
+                case Param_string.AirRate:
+                    if (language == "CN")
+                    {
+                        return "数据在空中传输的速率";
+                    }
+                    else if (language == "EN")
+                    {
+                        return "Data rate in the air";
+                    }
+                    else
+                    {
+                        return null;
+                    }
+                case Param_string.Channel:
+                    if (language == "CN")
+                    {
+                        return "不同信道对应不同频率,10进制";
+                    }
+                    else if (language == "EN")
+                    {
+                        return "Carrier Frequency,Decimal";
+                    }
+                    else
+                    {
+                        return null;
+                    }
+                case Param_string.FEC:
+                    if (language == "CN")
+                    {
+                        return "不支持";
+                    }
+                    else if (language == "EN")
+                    {
+                        return "Not Supported";
+                    }
+                    else
+                    {
+                        return null;
+                    }
+                case Param_string.IO:
+                    if (language == "CN")
+                    {
+                        if (this.Param.OPTION.IO_mode == 0)
+                        {
+                            return "开漏,浮空";
+                        }
+                        else
+                        {
+                            return "推挽,上拉";
+                        }
+                    }
+                    else if (language == "EN")
+                    {
+                        if (this.Param.OPTION.IO_mode == 0)
+                        {
+                            return "OpenDrain,Floating";
+                        }
+                        else
+                        {
+                            return "PushPull,PullUp";
+                        }
+                    }
+                    else
+                    {
+                        return null;
+                    }
+                case Param_string.Mode:
+                    if (language == "CN")
+                    {
+                        return "透传或定点";
+                    }
+                    else if (language == "EN")
+                    {
+                        return "Open FixedMode or not";
+                    }
+                    else
+                    {
+                        return null;
+                    }
+                case Param_string.Parity:
+                    if (language == "CN")
+                    {
+                        if ((this.Param.SPED.Parity == 0) || (this.Param.SPED.Parity == 3))
+                        {
+                            return "无奇偶校验";
+                        }
+                        else if (this.Param.SPED.Parity == 1)
+                        {
+                            return "奇校验";
+                        }
+                        else if (this.Param.SPED.Parity == 2)
+                        {
+                            return "偶校验";
+                        }
+                        else
+                        {
+                            return null;
+                        }
+                    }
+                    else if (language == "EN")
+                    {
+                        if ((this.Param.SPED.Parity == 0) || (this.Param.SPED.Parity == 3))
+                        {
+                            return "None Parity";
+                        }
+                        else if (this.Param.SPED.Parity == 1)
+                        {
+                            return "Odd Parity";
+                        }
+                        else if (this.Param.SPED.Parity == 2)
+                        {
+                            return "Even Parity";
+                        }
+                        else
+                        {
+                            return null;
+                        }
+                    }
+                    else
+                    {
+                        return null;
+                    }
+                case Param_string.Power:
+                    if (language == "CN")
+                    {
+                        return "模块发射功率";
+                    }
+                    else if (language == "EN")
+                    {
+                        return "RF Output Power";
+                    }
+                    else
+                    {
+                        return null;
+                    }
+                case Param_string.UartRate:
+                    if (language == "CN")
+                    {
+                        return "串口波特率";
+                    }
+                    else if (language == "EN")
+                    {
+                        return "Uart BaudRate";
+                    }
+                    else
+                    {
+                        return null;
+                    }
+                case Param_string.WOR:
+                    if (language == "CN")
+                    {
+                        return "不支持";
+                    }
+                    else if (language == "EN")
+                    {
+                        return "Not Supported";
+                    }
+                    else
+                    {
+                        return null;
+                    }
+                case Param_string.Reserved1:
+                    if (language == "CN")
+                    {
+                        return "发送失败后重发的次数";
+                    }
+                    else if (language == "EN")
+                    {
+                        return "Resend times after send failed";
+                    }
+                    else
+                    {
+                        return null;
+                    }
+                case Param_string.Reserved2:
+                    return null;
+                default:
+                    return null;
+            }
+        }
+    }
+}
