@@ -184,9 +184,9 @@ namespace RF_Setting
             {
                 case Module.Param_string.Addr:
                     if (language == "CN")
-                    { return "10进制"; }
+                    { return "16进制"; }
                     if (language == "EN")
-                    { return "Decimal Format"; }
+                    { return "Hex number system"; }
                     return null;
                 case Module.Param_string.AirRate:
                     if (language == "CN")

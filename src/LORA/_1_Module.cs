@@ -18,6 +18,18 @@ namespace RF_Setting
             Reserved1,
             Reserved2,
         }
+        public enum Config_Param{
+            UartRate,
+            UartParity,
+            Channel,
+            Address,
+            AirRate,
+            Power,
+            IO,
+            FEC,
+            Mode,
+            WOR,
+        }
         public string Name="";
         public byte ID;
         public byte Version;
@@ -45,7 +57,8 @@ namespace RF_Setting
         public string[] Reserved2_enum_EN = { "" };
 
         public byte[] Preset_Param;
-        public ushort Freq_base, Freq_step;
+        public double Freq_base;
+        public ushort Freq_step;
         public bool Is_Reserved1_used = false;
         public bool Is_Reserved2_used = false;
         public virtual void Write_Param(uint[] Param) {

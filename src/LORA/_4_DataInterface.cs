@@ -76,6 +76,7 @@ namespace RF_Setting
             else { return 0; }
         }
         public byte Data_to_read() {
+            if (Type.GetType("Mono.Runtime") != null && serial_handler.IsOpen) { serial_handler_DataReceived(serial_handler, null); }   //Mono不触发DataReceived, 轮询时读入
             return (byte)(RX_fifo.FIFO_GetSize());
         }
         public void Discard_data() {

@@ -22,8 +22,8 @@ namespace RF_Setting
             this.CHAN = buffer[6];
             this.OPTION.Fixed_enable = (byte)((buffer[7] >> 7) & 1);
             this.OPTION.WOR_timing = (byte)((buffer[7] >> 4) & 7);
-            this.OPTION.IO_mode = (byte)((buffer[7] >> 3) & 1);
-            this.OPTION.FEC_enable = (byte)((buffer[7] >> 2) & 1);
+            this.OPTION.FEC_enable = (byte)((buffer[7] >> 3) & 1);
+            this.OPTION.IO_mode = (byte)((buffer[7] >> 2) & 1);
             this.OPTION.PA_level = (byte)(buffer[7] & 3);
         }
 

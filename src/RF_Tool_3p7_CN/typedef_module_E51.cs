@@ -2,56 +2,6 @@ using System;
 
 namespace RF_Setting
 {
-    public class E51_SPED_typedef
-    {
-        public byte Parity;
-        public byte UART_Baud;
-        public byte Air_rate;
-
-        public byte Get_value()
-        {
-            return (byte)(Parity<<6 | UART_Baud<<3 | Air_rate);
-        }
-    }
-
-    public class E51_OPTION_typedef
-    {
-        public byte Fixed_enable;
-        public byte IO_mode;
-        public byte WOR_timing;
-        public byte FEC_enable;
-        public byte PA_level;
-
-        public byte Get_value()
-        {
-            return (byte)(Fixed_enable<<7 | IO_mode<<6 | WOR_timing<<3 | FEC_enable<<2 | PA_level);
-        }
-    }
-
-    public class E51_Parameter
-    {
-        public E51_SPED_typedef SPED = new E51_SPED_typedef();
-        public byte ADDH;
-        public byte ADDL;
-        public byte CHAN;
-        public E51_OPTION_typedef OPTION = new E51_OPTION_typedef();
-
-        public void Convert_from_Bytes_to_Parameter(byte[] buffer)
-        {
-            this.ADDH = buffer[1] ;
-            this.ADDL = buffer[2];
-            this.SPED.Parity = (byte)(buffer[3] >> 6 & 0x03);
-            this.SPED.UART_Baud = (byte)(buffer[3] >> 3 & 0x07);
-            this.SPED.Air_rate = (byte)(buffer[3] & 0x07);
-            this.CHAN = buffer[4];
-            this.OPTION.Fixed_enable = (byte)(buffer[5] >> 7 & 0x01);
-            this.OPTION.IO_mode = (byte)(buffer[5] >> 6 & 0x01);
-            this.OPTION.WOR_timing = (byte)(buffer[5] >> 3 & 0x07);
-            this.OPTION.FEC_enable = (byte)(buffer[5] >> 2 & 0x01);
-            this.OPTION.PA_level = (byte)(buffer[5] >> 0 & 0x03);
-        }
-    }
-
     public class E51TTL50_typedef : Module
     {
         private E51_Parameter Param = new E51_Parameter();
