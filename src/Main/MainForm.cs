@@ -43,7 +43,7 @@ namespace RF_Setting
             Open_button.Click += (s, e) => { if (Port.IsOpen()) Port.Close(); else Port.Open(Port_box.Text); Open_button.Text = Port.IsOpen() ? "Close" : "Open"; };
             Read_button.Click += (s, e) => Read();
             Write_button.Click += (s, e) => Write();
-            Default_button.Click += (s, e) => { module.Convert_from_Bytes_to_Parameter(module.Preset_Param); Show_Param(); };
+            Default_button.Click += (s, e) => Show_Default();
             Language_box.SelectedIndex = 0;
             Model_box.SelectedIndex = 0;
         }
@@ -77,6 +77,11 @@ namespace RF_Setting
             Param_label[(int)Module.Param_string.Reserved2].Visible = Param_box[(int)Module.Param_string.Reserved2].Visible = module.Is_Reserved2_used;
             Freq_label.Text = module.Get_Freq_String(Language);
             Addr_label.Text = module.Get_ADDR_String(Language);
+            Show_Default();
+        }
+
+        void Show_Default()                                                             //显示模块默认参数
+        {
             module.Convert_from_Bytes_to_Parameter(module.Preset_Param);
             Show_Param();
         }
