@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using RF_Setting;
 using Xunit;
@@ -22,6 +23,12 @@ public class SerialTests : IDisposable
         form.Port_box.Text = link;
         form.Open_button.PerformClick();
         Assert.Equal("Close", form.Open_button.Text);
+    }
+
+    static void Key_in(Control box, string digits)                              // into the box's edit field, a keystroke at a time
+    {
+        TextBox edit = box.Controls.OfType<TextBox>().Single();
+        for (int n = 1; n <= digits.Length; n++) edit.Text = digits.Substring(0, n);
     }
 
     public void Dispose()
@@ -72,13 +79,14 @@ public class SerialTests : IDisposable
     public void Written_settings_are_stored_by_the_module_and_read_back()
     {
         Start_module("C0 00 00 1A 17 44", "\"C3 32 27 14\"");
+        form.Read_button.PerformClick();                                    // the shown values stay the same
         ((ComboBox)form.Param_box[(int)Module.Param_string.UartRate]).SelectedItem = "115200bps";
         ((ComboBox)form.Param_box[(int)Module.Param_string.FEC]).SelectedItem = "Disable";
         ((ComboBox)form.Param_box[(int)Module.Param_string.WOR]).SelectedItem = "2000ms";
-        ((NumericUpDown)form.Param_box[(int)Module.Param_string.Channel]).Value = 30;
-        ((NumericUpDown)form.Param_box[(int)Module.Param_string.Addr]).Value = 0xABCD;
+        Key_in(form.Param_box[(int)Module.Param_string.Channel], "5");
+        Key_in(form.Param_box[(int)Module.Param_string.Addr], "43981");
         form.Write_button.PerformClick();
-        Assert.StartsWith("0xab, 0xcd, 0x3a, 0x1e, 0x78", form.Status_label.Text);
+        Assert.StartsWith("0xab, 0xcd, 0x3a, 0x5, 0x78", form.Status_label.Text);
 
         form.Model_box.SelectedItem = "E32TTL1W_typedef";
         form.Model_box.SelectedItem = "E32TTL100_typedef";                     // the preset again, till the module is read
@@ -86,8 +94,8 @@ public class SerialTests : IDisposable
         Assert.Equal("115200bps", MainFormTests.Selected(form, Module.Param_string.UartRate));
         Assert.Equal("Disable", MainFormTests.Selected(form, Module.Param_string.FEC));
         Assert.Equal("2000ms", MainFormTests.Selected(form, Module.Param_string.WOR));
-        Assert.Equal(30, MainFormTests.Number(form, Module.Param_string.Channel));
+        Assert.Equal(5, MainFormTests.Number(form, Module.Param_string.Channel));
         Assert.Equal(0xABCD, MainFormTests.Number(form, Module.Param_string.Addr));
-        Assert.StartsWith("0xab, 0xcd, 0x3a, 0x1e, 0x78    440.0MHz    ID: 0x32", form.Status_label.Text);
+        Assert.StartsWith("0xab, 0xcd, 0x3a, 0x5, 0x78    415.0MHz    ID: 0x32", form.Status_label.Text);
     }
 }
