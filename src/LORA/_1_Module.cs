@@ -18,18 +18,6 @@ namespace RF_Setting
             Reserved1,
             Reserved2,
         }
-        public enum Config_Param{
-            UartRate,
-            UartParity,
-            Channel,
-            Address,
-            AirRate,
-            Power,
-            IO,
-            FEC,
-            Mode,
-            WOR,
-        }
         public string Name="";
         public byte ID;
         public byte Version;

@@ -100,7 +100,7 @@ namespace RF_Setting
                     NumericUpDown number = (NumericUpDown)Param_box[i];
                     bool hex = (module.Get_Param_TXB(param, "EN") ?? "").Contains("Hex");
                     if (number.Hexadecimal != hex) number.Hexadecimal = hex;        //Mono: 每次设置都会使下一次输入失效
-                    number.Value = Convert.ToUInt32(text, number.Hexadecimal ? 16 : 10);
+                    number.Value = Convert.ToUInt32(text, hex ? 16 : 10);
                 }
                 Tip.SetToolTip(Param_box[i], module.Get_Param_TXB(param, Language));
             }

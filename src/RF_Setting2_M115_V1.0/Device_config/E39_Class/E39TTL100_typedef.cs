@@ -43,25 +43,25 @@ namespace RF_Setting
 
         public override void Write_Param(uint[] Param)
         {
-            this.Param.SPED.UART_Baud = (byte)Param[(int)Config_Param.UartRate];
-            this.Param.SPED.Parity = (byte)Param[(int)Config_Param.UartParity];
+            this.Param.SPED.UART_Baud = (byte)Param[(int)Param_string.UartRate];
+            this.Param.SPED.Parity = (byte)Param[(int)Param_string.Parity];
             {
-                if (Param[(int)Config_Param.Channel] > 15)
+                if (Param[(int)Param_string.Channel] > 15)
                 {
-                    Param[(int)Config_Param.Channel] = 15;
+                    Param[(int)Param_string.Channel] = 15;
                 }
-                this.Param.CHAN = (byte)Param[(int)Config_Param.Channel];
+                this.Param.CHAN = (byte)Param[(int)Param_string.Channel];
             }
             {
-                if (Param[(int)Config_Param.Address] > 0xFFFF)
+                if (Param[(int)Param_string.Addr] > 0xFFFF)
                 {
-                    Param[(int)Config_Param.Address] = 0xFFFF;
+                    Param[(int)Param_string.Addr] = 0xFFFF;
                 }
-                this.Param.ADDH = (byte)(Param[(int)Config_Param.Address] >> 8);
-                this.Param.ADDL = (byte)(Param[(int)Config_Param.Address] & 0xFF);
+                this.Param.ADDH = (byte)(Param[(int)Param_string.Addr] >> 8);
+                this.Param.ADDL = (byte)(Param[(int)Param_string.Addr] & 0xFF);
             }
-            this.Param.OPTION.PA_level = (byte)Param[(int)Config_Param.Power];
-            this.Param.OPTION.IO_mode = (byte)Param[(int)Config_Param.IO];
+            this.Param.OPTION.PA_level = (byte)Param[(int)Param_string.Power];
+            this.Param.OPTION.IO_mode = (byte)Param[(int)Param_string.IO];
         }
         #region Param与参数数组相互转换
 
