@@ -98,9 +98,8 @@ namespace RF_Setting
                 else
                 {
                     NumericUpDown number = (NumericUpDown)Param_box[i];
-                    bool hex = (module.Get_Param_TXB(param, "EN") ?? "").Contains("Hex");
-                    if (number.Hexadecimal != hex) number.Hexadecimal = hex;        //Mono: 每次设置都会使下一次输入失效
-                    number.Value = Convert.ToUInt32(text, hex ? 16 : 10);
+                    number.Hexadecimal = (module.Get_Param_TXB(param, "EN") ?? "").Contains("Hex");
+                    number.Value = Convert.ToUInt32(text, number.Hexadecimal ? 16 : 10);
                 }
                 Tip.SetToolTip(Param_box[i], module.Get_Param_TXB(param, Language));
             }
@@ -124,6 +123,8 @@ namespace RF_Setting
             for (int i = 0; i < 12; i++)
             {
                 ComboBox box = Param_box[i] as ComboBox;
+                string shown = Param_box[i].Text;
+                if (box == null) { Param_box[i].Text = ""; Param_box[i].Text = shown; }  //Mono: 按所显示的数字取值
                 param[i] = box != null ? (uint)Math.Max(box.SelectedIndex, 0) : (uint)((NumericUpDown)Param_box[i]).Value;
             }
             module.Write_Param(param);

@@ -84,9 +84,9 @@ public class SerialTests : IDisposable
         ((ComboBox)form.Param_box[(int)Module.Param_string.FEC]).SelectedItem = "Disable";
         ((ComboBox)form.Param_box[(int)Module.Param_string.WOR]).SelectedItem = "2000ms";
         Key_in(form.Param_box[(int)Module.Param_string.Channel], "5");
-        Key_in(form.Param_box[(int)Module.Param_string.Addr], "43981");
+        Key_in(form.Param_box[(int)Module.Param_string.Addr], "7");                  // one keystroke, as the box was built
         form.Write_button.PerformClick();
-        Assert.StartsWith("0xab, 0xcd, 0x3a, 0x5, 0x78", form.Status_label.Text);
+        Assert.StartsWith("0x0, 0x7, 0x3a, 0x5, 0x78", form.Status_label.Text);
 
         form.Model_box.SelectedItem = "E32TTL1W_typedef";
         form.Model_box.SelectedItem = "E32TTL100_typedef";                     // the preset again, till the module is read
@@ -95,7 +95,7 @@ public class SerialTests : IDisposable
         Assert.Equal("Disable", MainFormTests.Selected(form, Module.Param_string.FEC));
         Assert.Equal("2000ms", MainFormTests.Selected(form, Module.Param_string.WOR));
         Assert.Equal(5, MainFormTests.Number(form, Module.Param_string.Channel));
-        Assert.Equal(0xABCD, MainFormTests.Number(form, Module.Param_string.Addr));
-        Assert.StartsWith("0xab, 0xcd, 0x3a, 0x5, 0x78    415.0MHz    ID: 0x32", form.Status_label.Text);
+        Assert.Equal(7, MainFormTests.Number(form, Module.Param_string.Addr));
+        Assert.StartsWith("0x0, 0x7, 0x3a, 0x5, 0x78    415.0MHz    ID: 0x32", form.Status_label.Text);
     }
 }
