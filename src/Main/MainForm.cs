@@ -123,8 +123,7 @@ namespace RF_Setting
             for (int i = 0; i < 12; i++)
             {
                 ComboBox box = Param_box[i] as ComboBox;
-                string shown = Param_box[i].Text;
-                if (box == null) { Param_box[i].Text = ""; Param_box[i].Text = shown; }  //Mono: 按所显示的数字取值
+                if (box == null) { string shown = Param_box[i].Text; Param_box[i].Text = ""; Param_box[i].Text = shown; }    //Mono: 按所显示的数字取值
                 param[i] = box != null ? (uint)Math.Max(box.SelectedIndex, 0) : (uint)((NumericUpDown)Param_box[i]).Value;
             }
             module.Write_Param(param);
