@@ -31,7 +31,7 @@ namespace RF_Setting
             for (int i = 0; i < 12; i++)
             {
                 bool number = i == (int)Module.Param_string.Channel || i == (int)Module.Param_string.Addr || i == (int)Module.Param_string.Reserved1;
-                Param_box[i] = number ? (Control)new NumericUpDown { Maximum = uint.MaxValue } : new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+                Param_box[i] = number ? (Control)new Number_box { Maximum = uint.MaxValue } : new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
                 Param_label[i] = new Label { Text = ((Module.Param_string)i).ToString() };
                 Place(Param_label[i], 10, 45 + 30 * i, 100); Place(Param_box[i], 110, 45 + 30 * i, 220);
             }
@@ -147,6 +147,20 @@ namespace RF_Setting
             int n = module.Preset_Param.Length;
             if (result == 2)
                 Status_label.Text += "    ID: 0x" + Convert.ToString(buffer[n + 1], 16) + ", Version: 0x" + Convert.ToString(buffer[n + 2], 16) + ", Additional: 0x" + Convert.ToString(buffer[n + 3], 16);
+        }
+
+        class Number_box : NumericUpDown                                                //数字框: 十六进制时按无符号32位数取所输入的值
+        {
+            protected override void UpdateEditText() { Take_hex(); base.UpdateEditText(); }
+            protected override void ValidateEditText() { if (!Take_hex()) base.ValidateEditText(); }
+            bool Take_hex()
+            {
+                uint hex;
+                if (!UserEdit || !Hexadecimal || !uint.TryParse(Text, System.Globalization.NumberStyles.HexNumber, null, out hex)) return false;
+                UserEdit = false;
+                Value = hex;
+                return true;
+            }
         }
     }
 }

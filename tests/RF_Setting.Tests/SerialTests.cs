@@ -98,4 +98,14 @@ public class SerialTests : IDisposable
         Assert.Equal(7, MainFormTests.Number(form, Module.Param_string.Addr));
         Assert.StartsWith("0x0, 0x7, 0x3a, 0x5, 0x78    415.0MHz    ID: 0x32", form.Status_label.Text);
     }
+
+    [Fact]
+    public void A_hex_address_above_7FFFFFFF_is_written_whole()
+    {
+        Start_module("C0 12 34 56 78 1A 05 9D", "\"C3 41 10 14\"");
+        form.Model_box.SelectedItem = "E41HZSH100_typedef";
+        Key_in(form.Param_box[(int)Module.Param_string.Addr], "89ABCDEF");
+        form.Write_button.PerformClick();
+        Assert.StartsWith("0x89, 0xab, 0xcd, 0xef", form.Status_label.Text);
+    }
 }
