@@ -53,12 +53,15 @@ namespace RF_Setting
         public void FIFO_Write(byte[] inbuf, UInt16 len)
         {
             UInt16 i;
-            for (i = 0; i < len; i++)
+            lock (FIFOBuf)                                                      //串口接收线程写入, 界面线程清空: 不同时改动next_in
             {
-                FIFOBuf[next_in++] = inbuf[i];
-                if (next_in >= FIFOBufMax)
+                for (i = 0; i < len; i++)
                 {
-                    next_in = 0;
+                    FIFOBuf[next_in++] = inbuf[i];
+                    if (next_in >= FIFOBufMax)
+                    {
+                        next_in = 0;
+                    }
                 }
             }
         }
@@ -66,7 +69,7 @@ namespace RF_Setting
 
         public void FIFO_Discard_All()
         {
-            next_in = next_out;
+            lock (FIFOBuf) next_in = next_out;
         }
     }
 }

@@ -85,7 +85,7 @@ namespace RF_Setting
         {
             this.Param.SPED.UART_Baud = (byte)Param[0];
 
-            Param[2] = Param[2] > 0xff ? 0xfe : Param[2];
+            Param[2] = Param[2] > 0xff ? 0xff : Param[2];
             this.Param.CHAN = (byte)Param[2];
 
             Param[3] = Param[3] > 0xffff ? 0xffff : Param[3];

@@ -6,7 +6,7 @@ namespace RF_Setting
     public class E34TTL100_typedef : Module
     {
         private ushort Freq_base0 = 2400;
-        private ushort Freq_base1 = 2508;
+        private ushort Freq_base1 = 2513;
         private E34_Parameter Param = new E34_Parameter(); 
 
         private string Freq_string_CN = "信道CH:0 - 11  对应频率:2400M - 2518M";
