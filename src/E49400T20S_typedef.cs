@@ -8,8 +8,8 @@ namespace RF_Setting
     {
         private E49_400_Parameter Param = new E49_400_Parameter();//当前模块参数
 
-        private string Freq_string_CN = "信道CH:0 - 64  对应频率:425MHz + CH*0.25MHz";
-        private string Freq_string_EN = "Channel:0 - 64  Frequency:425MHz + CH*0.25MHz";
+        private string Freq_string_CN = "信道CH:0 - 64  对应频率:410MHz + CH*0.5MHz";
+        private string Freq_string_EN = "Channel:0 - 64  Frequency:410MHz + CH*0.5MHz";
 
         private string ADDR_string_CN = "地址AD: 0 - 0xFFFF";
         private string ADDR_string_EN = "Address: 0 - 0xFFFF";

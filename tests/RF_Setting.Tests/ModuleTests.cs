@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using RF_Setting;
 using Xunit;
 
@@ -37,5 +38,23 @@ public class ModuleTests
         Module preset = Create(name);
         preset.Convert_from_Bytes_to_Parameter(preset.Preset_Param);
         Assert.Equal(preset.Preset_Param, preset.Convert_from_Parameter_to_Bytes());
+    }
+
+    [Theory, MemberData(nameof(Models))]
+    public void The_frequency_shown_follows_the_channel_hint(string name)
+    {
+        Module module = Create(name);
+        Match hint = Regex.Match(module.Get_Freq_String("EN"), @"Channel:0 - (\d+) +Frequency:([\d.]+)M(Hz \+ CH\*([\d.]+)MHz| -([\d.]+)M)");
+        foreach (uint channel in new[] { 0u, hint.Groups[4].Success ? 1u : uint.Parse(hint.Groups[1].Value) })        // base and step, or the range's ends
+        {
+            uint[] param = new uint[12];
+            param[(int)Module.Param_string.Channel] = channel;
+            module.Write_Param(param);
+            module.Convert_from_Bytes_to_Parameter(module.Convert_from_Parameter_to_Bytes());
+            double shown = double.Parse(Regex.Match(module.Get_Freq_Now(), @"[\d.]+").Value);
+            double hinted = channel == 0 ? double.Parse(hint.Groups[2].Value)
+                : hint.Groups[4].Success ? double.Parse(hint.Groups[2].Value) + channel * double.Parse(hint.Groups[4].Value) : double.Parse(hint.Groups[5].Value);
+            Assert.InRange(shown, hinted - 0.06, hinted + 0.06);
+        }
     }
 }

@@ -56,8 +56,8 @@ namespace RF_Setting
     {
         private E38_Parameter Param = new E38_Parameter();
 
-        private string Freq_string_CN = "信道CH:0 - 31  对应频率:425MHz + CH*1MHz";
-        private string Freq_string_EN = "Channel:0 - 31  Frequency:425MHz + CH*1MHz";
+        private string Freq_string_CN = "信道CH:0 - 31  对应频率:410MHz + CH*1MHz";
+        private string Freq_string_EN = "Channel:0 - 31  Frequency:410MHz + CH*1MHz";
         private string ADDR_string_CN = "地址AD: 0 - 0xFFFF";
         private string ADDR_string_EN = "Address: 0 - 0xFFFF";
 

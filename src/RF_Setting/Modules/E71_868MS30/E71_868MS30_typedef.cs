@@ -6,8 +6,8 @@ namespace RF_Setting
     {      
         private E70_Parameter Param = new E70_Parameter();
 
-        private string Freq_string_CN = "信道CH:0 - 31  对应频率:863MHz + CH*0.5MHz";
-        private string Freq_string_EN = "Channel:0 - 31  Frequency:863MHz + CH*0.5MHz";
+        private string Freq_string_CN = "信道CH:0 - 31  对应频率:861MHz + CH*0.5MHz";
+        private string Freq_string_EN = "Channel:0 - 31  Frequency:861MHz + CH*0.5MHz";
 
         private string ADDR_string_CN = "地址AD: 0 - 0xFFFF";
         private string ADDR_string_EN = "Address: 0 - 0xFFFF";

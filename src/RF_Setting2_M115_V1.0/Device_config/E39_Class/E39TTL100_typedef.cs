@@ -5,8 +5,8 @@ namespace RF_Setting
     {
         // 参数Byte组合成类型，通过类型操作参数
         E39_Parameter Param = new E39_Parameter();
-        string Freq_string_CN = "信道CH:0 - 15  对应频率:425MHz + CH*7MHz";
-        string Freq_string_EN = "Channel:0 - 15  Frequency:425MHz + CH*7MHz";
+        string Freq_string_CN = "信道CH:0 - 15  对应频率:2400MHz + CH*7MHz";
+        string Freq_string_EN = "Channel:0 - 15  Frequency:2400MHz + CH*7MHz";
         string ADDR_string_CN = "地址AD: 0 - 0xFFFF";
         string ADDR_string_EN = "Address: 0 - 0xFFFF";
 
