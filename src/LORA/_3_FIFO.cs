@@ -53,15 +53,12 @@ namespace RF_Setting
         public void FIFO_Write(byte[] inbuf, UInt16 len)
         {
             UInt16 i;
-            lock (FIFOBuf)                                                      //串口接收线程写入, 界面线程清空: 不同时改动next_in
+            for (i = 0; i < len; i++)
             {
-                for (i = 0; i < len; i++)
+                FIFOBuf[next_in++] = inbuf[i];
+                if (next_in >= FIFOBufMax)
                 {
-                    FIFOBuf[next_in++] = inbuf[i];
-                    if (next_in >= FIFOBufMax)
-                    {
-                        next_in = 0;
-                    }
+                    next_in = 0;
                 }
             }
         }
@@ -69,7 +66,7 @@ namespace RF_Setting
 
         public void FIFO_Discard_All()
         {
-            lock (FIFOBuf) next_in = next_out;
+            next_out = next_in;                                                 //界面线程清空时只改动next_out, next_in由串口接收线程写入
         }
     }
 }
