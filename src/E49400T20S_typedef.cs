@@ -51,7 +51,7 @@ namespace RF_Setting
         public override void Write_Param(UInt32[] Param)
         {
             this.Param.SPED.UART_Baud = (byte)Param[0];
-            this.Param.SPED.Pairty = (byte)Param[1];
+            this.Param.SPED.Parity = (byte)Param[1];
             if(Param[2]>200)
                 Param[2] = 200;
             this.Param.CHAN = (byte)Param[2];
@@ -119,7 +119,7 @@ namespace RF_Setting
                     }
                 case Param_string.Parity:
                     {
-                        return Uart_Parity_enum[this.Param.SPED.Pairty];
+                        return Uart_Parity_enum[this.Param.SPED.Parity];
                     }
                 case Param_string.AirRate:
                     {

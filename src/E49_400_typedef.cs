@@ -4,11 +4,11 @@ namespace RF_Setting
     {
         public byte UART_Baud;
         public byte Air_rate;
-        public byte Pairty;
+        public byte Parity;
 
         public byte Get_value()
         {
-            return (byte)(Pairty << 6 | UART_Baud << 3 | Air_rate);
+            return (byte)(Parity << 6 | UART_Baud << 3 | Air_rate);
         }
     }
 
@@ -35,7 +35,7 @@ namespace RF_Setting
         {
             ADDH = buffer[1];
             ADDL = buffer[2];
-            SPED.Pairty = (byte)((buffer[3] & 0xc0) >> 6);
+            SPED.Parity = (byte)((buffer[3] & 0xc0) >> 6);
             SPED.UART_Baud = (byte)((buffer[3] & 0x38) >> 3);
             SPED.Air_rate = (byte)((buffer[3] & 0x07));
             CHAN = buffer[4];
