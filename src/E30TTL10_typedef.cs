@@ -199,27 +199,27 @@ namespace RF_Setting
                 case Param_string.FEC:
                     {
                         if (language == "CN")
-                            return Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+                            return FEC_enum_CN[this.Param.OPTION.FEC_enable];
                         else if (language == "EN")
-                            return Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+                            return FEC_enum_EN[this.Param.OPTION.FEC_enable];
                         else
                             return null;
                     }
                 case Param_string.IO:
                     {
                         if (language == "CN")
-                            return Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                            return IO_mode_enum_CN[this.Param.OPTION.IO_mode];
                         else if (language == "EN")
-                            return Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                            return IO_mode_enum_EN[this.Param.OPTION.IO_mode];
                         else
                             return null;
                     }
                 case Param_string.Mode:
                     {
                         if (language == "CN")
-                            return Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                            return Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
                         else if (language == "EN")
-                            return Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                            return Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                         else
                             return null;
                     }

@@ -16,12 +16,12 @@ namespace RF_Setting
         public E30TTL5W_typedef()
         {
             Preset_Param = new byte[6];
-            Preset_Param[0] = (byte)192;
-            Preset_Param[1] = (byte)0;
-            Preset_Param[2] = (byte)0;
-            Preset_Param[3] = (byte)24;
-            Preset_Param[4] = (byte)80;
-            Preset_Param[5] = (byte)68;
+            Preset_Param[0] = 192;
+            Preset_Param[1] = 0;
+            Preset_Param[2] = 0;
+            Preset_Param[3] = 24;
+            Preset_Param[4] = 80;
+            Preset_Param[5] = 68;
 
             Air_Rate_enum = new string[8];
             Air_Rate_enum[0] = "1Kbps";
@@ -73,7 +73,7 @@ namespace RF_Setting
         }
         public override byte[] Convert_from_Parameter_to_Bytes()
         {
-            return new byte[6] { (byte)0xC0, Param.ADDH, Param.ADDL, Param.SPED.Get_value(), Param.CHAN, Param.OPTION.Get_value() };
+            return new byte[6] { 0xC0, Param.ADDH, Param.ADDL, Param.SPED.Get_value(), Param.CHAN, Param.OPTION.Get_value() };
         }
         public override void Convert_from_Bytes_to_Parameter(byte[] buffer)
         {
@@ -138,11 +138,11 @@ namespace RF_Setting
                     {
                         if (language == "CN")
                         {
-                            return Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+                            return FEC_enum_CN[this.Param.OPTION.FEC_enable];
                         }
                         else if (language == "EN")
                         {
-                            return Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+                            return FEC_enum_EN[this.Param.OPTION.FEC_enable];
                         }
                         break;
                     }
@@ -150,11 +150,11 @@ namespace RF_Setting
                     {
                         if (language == "CN")
                         {
-                            return Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                            return IO_mode_enum_CN[this.Param.OPTION.IO_mode];
                         }
                         else if (language == "EN")
                         {
-                            return Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                            return IO_mode_enum_EN[this.Param.OPTION.IO_mode];
                         }
                         break;
                     }
@@ -162,11 +162,11 @@ namespace RF_Setting
                     {
                         if (language == "CN")
                         {
-                            return Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                            return Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
                         }
                         else if (language == "EN")
                         {
-                            return Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                            return Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                         }
                         break;
                     }

@@ -134,27 +134,27 @@ namespace RF_Setting
                     switch (language)
                     {
                         case "CN":
-                            return Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+                            return FEC_enum_CN[this.Param.OPTION.FEC_enable];
                         case "EN":
-                            return Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+                            return FEC_enum_EN[this.Param.OPTION.FEC_enable];
                         default: return null;
                     }
                 case Param_string.IO:
                     switch (language)
                     {
                         case "CN":
-                            return Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                            return IO_mode_enum_CN[this.Param.OPTION.IO_mode];
                         case "EN":
-                            return Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                            return IO_mode_enum_EN[this.Param.OPTION.IO_mode];
                         default: return null;
                     }
                 case Param_string.Mode:
                     switch (language)
                     {
                         case "CN":
-                            return Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                            return Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
                         case "EN":
-                            return Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                            return Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                         default: return null;
                     }
                 case Param_string.Parity:

@@ -108,21 +108,21 @@ namespace RF_Setting
                     return Convert.ToString(this.Param.CHAN);
                 case Param_string.FEC:              //开启关闭FEC功能(前向纠错)
                     if (language == "CN")
-                        return Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+                        return FEC_enum_CN[this.Param.OPTION.FEC_enable];
                     else if (language == "EN")
-                        return Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+                        return FEC_enum_EN[this.Param.OPTION.FEC_enable];
                     break;
                 case Param_string.IO:               //IO端口工作模式
                     if (language == "CN")
-                        return Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                        return IO_mode_enum_CN[this.Param.OPTION.IO_mode];
                     else if (language == "EN")
-                        return Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                        return IO_mode_enum_EN[this.Param.OPTION.IO_mode];
                     break;
                 case Param_string.Mode:             //定点传输模式或透传模式
                     if (language == "CN")
-                        return Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                        return Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
                     else if (language == "EN")
-                        return Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                        return Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                     break;
                 case Param_string.Parity:           //串口校验位 0无效 1奇校验 2偶校验
                     return Uart_Parity_enum[this.Param.SPED.Parity];

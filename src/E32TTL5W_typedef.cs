@@ -143,16 +143,16 @@ namespace RF_Setting
                 case Param_string.AirRate: return Air_Rate_enum[(int)(this.Param.SPED.Air_rate)];
                 case Param_string.Channel: return Convert.ToString(this.Param.CHAN);
                 case Param_string.FEC:
-                    if (language == "CN") { return Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]); }
-                    else if (language == "EN") { return Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]); }
+                    if (language == "CN") { return FEC_enum_CN[this.Param.OPTION.FEC_enable]; }
+                    else if (language == "EN") { return FEC_enum_EN[this.Param.OPTION.FEC_enable]; }
                     else { return null; }
                 case Param_string.IO:
-                    if (language == "CN") { return Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]); }
-                    else if (language == "EN") { return Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]); }
+                    if (language == "CN") { return IO_mode_enum_CN[this.Param.OPTION.IO_mode]; }
+                    else if (language == "EN") { return IO_mode_enum_EN[this.Param.OPTION.IO_mode]; }
                     else { return null; }
                 case Param_string.Mode:
-                    if (language == "CN") { return Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]); }
-                    else if (language == "EN") { return Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]); }
+                    if (language == "CN") { return Fixed_enum_CN[this.Param.OPTION.Fixed_enable]; }
+                    else if (language == "EN") { return Fixed_enum_EN[this.Param.OPTION.Fixed_enable]; }
                     else { return null; }
                 case Param_string.Parity: return Uart_Parity_enum[(int)(this.Param.SPED.Parity)];
                 case Param_string.Power: return PA_Level_enum[(int)(this.Param.OPTION.PA_level)];

@@ -35,7 +35,7 @@ namespace RF_Setting
             Additional = 27;
             Freq_step = 1000;
             Is_Reserved1_used = true;
-            Reserved1_lable_CN = "重发次数"; ;
+            Reserved1_lable_CN = "重发次数";
             Reserved1_lable_EN = "Resend Times";
         }
 
@@ -131,18 +131,18 @@ namespace RF_Setting
                 case Param_string.IO:
                     {
                         if (language == "CN")
-                            return Convert.ToString((this.IO_mode_enum_CN[this.Param.OPTION.IO_mode]));
+                            return this.IO_mode_enum_CN[this.Param.OPTION.IO_mode];
                         else if (language == "EN")
-                            return Convert.ToString((this.IO_mode_enum_EN[this.Param.OPTION.IO_mode]));
+                            return this.IO_mode_enum_EN[this.Param.OPTION.IO_mode];
                         else
                             return null;
                     }
                 case Param_string.Mode:
                     {
                         if (language == "CN")
-                            return Convert.ToString((this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable]));
+                            return this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
                         else if (language == "EN")
-                            return Convert.ToString((this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable]));
+                            return this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                         else return null;
                     }
                 case Param_string.Parity: return Uart_Parity_enum[this.Param.SPED.Parity];

@@ -188,27 +188,27 @@ namespace RF_Setting
                 case Param_string.FEC: 
                     {
                         if (language == "CN")
-                            return Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+                            return FEC_enum_CN[this.Param.OPTION.FEC_enable];
                         else if (language == "EN")
-                            return Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+                            return FEC_enum_EN[this.Param.OPTION.FEC_enable];
                         else
                             return null;
                     }
                 case Param_string.IO:
                     {
                         if (language == "CN")
-                            return Convert.ToString((this.IO_mode_enum_CN[this.Param.OPTION.IO_mode]));
+                            return this.IO_mode_enum_CN[this.Param.OPTION.IO_mode];
                         else if (language == "EN")
-                            return Convert.ToString((this.IO_mode_enum_EN[this.Param.OPTION.IO_mode]));
+                            return this.IO_mode_enum_EN[this.Param.OPTION.IO_mode];
                         else
                             return null;
                     }
                 case Param_string.Mode:
                     {
                         if (language == "CN")
-                            return Convert.ToString((this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable]));
+                            return this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
                         else if (language == "EN")
-                            return Convert.ToString((this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable]));
+                            return this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                         else return null;
                     }
                 case Param_string.Parity: return Uart_Parity_enum[this.Param.SPED.Parity];

@@ -135,9 +135,9 @@ namespace RF_Setting
                     return PA_Level_enum[this.Param.OPTION.PA_level];
                 case Param_string.IO:
                     if (language == "CN")
-                        return Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                        return IO_mode_enum_CN[this.Param.OPTION.IO_mode];
                     else if (language == "EN")
-                        return Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                        return IO_mode_enum_EN[this.Param.OPTION.IO_mode];
                     else return null;
             }
             return null;

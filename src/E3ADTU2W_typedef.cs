@@ -134,21 +134,21 @@ namespace RF_Setting
                     break;
                 case Param_string.FEC:
                     if(language == "CN")
-                        return Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+                        return FEC_enum_CN[this.Param.OPTION.FEC_enable];
                     if(language == "EN")
-                        return Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+                        return FEC_enum_EN[this.Param.OPTION.FEC_enable];
                     break;
                 case Param_string.IO:
                     if(language == "CN")
-                        return Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                        return IO_mode_enum_CN[this.Param.OPTION.IO_mode];
                     if(language == "EN")
-                        return Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                        return IO_mode_enum_EN[this.Param.OPTION.IO_mode];
                     break;
                 case Param_string.Mode:
                     if(language == "CN")
-                        return Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                        return Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
                     if(language == "EN")
-                        return Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable ]);
+                        return Fixed_enum_EN[this.Param.OPTION.Fixed_enable ];
                     break;
                 case Param_string.Parity:
                     return Uart_Parity_enum[this.Param.SPED.Parity];

@@ -44,7 +44,7 @@ namespace RF_Setting
             WOR_enum[5] = "1500ms";
             WOR_enum[6] = "1750ms";
             WOR_enum[7] = "2000ms";
-            Name = $"E3A";
+            Name = "E3A";
             ID = 0x3A;
             Additional = 27;
             Freq_base = 425.0;
@@ -132,23 +132,23 @@ namespace RF_Setting
                     return Convert.ToString(this.Param.CHAN);
                 case Module.Param_string.FEC:
                     if (language == "CN")
-                        return Convert.ToString(this.FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+                        return this.FEC_enum_CN[this.Param.OPTION.FEC_enable];
                     else if (language == "EN")
-                        return Convert.ToString(this.FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+                        return this.FEC_enum_EN[this.Param.OPTION.FEC_enable];
                     else
                         return null;
                 case Module.Param_string.IO:
                     if (language == "CN")
-                        return Convert.ToString(this.IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                        return this.IO_mode_enum_CN[this.Param.OPTION.IO_mode];
                     else if (language == "EN")
-                        return Convert.ToString(this.IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                        return this.IO_mode_enum_EN[this.Param.OPTION.IO_mode];
                     else
                         return null;
                 case Module.Param_string.Mode:
                     if (language == "CN")
-                        return Convert.ToString(this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                        return this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
                     else if (language == "EN")
-                        return Convert.ToString(this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                        return this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                     else
                         return null;
                 case Module.Param_string.Parity:

@@ -83,7 +83,7 @@ namespace RF_Setting
             PA_Level_enum[1] = "10dbm";
             PA_Level_enum[2] = "7dbm";
             PA_Level_enum[3] = "3dbm";
-            Name = $"E40";
+            Name = "E40";
             ID = 0x40;
             Additional = 13;
             Freq_base = 425.0;
@@ -170,23 +170,23 @@ namespace RF_Setting
                     return Convert.ToString(this.Param.CHAN);
                 case Module.Param_string.FEC:
                     if (language == "CN")
-                        return Convert.ToString(this.FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+                        return this.FEC_enum_CN[this.Param.OPTION.FEC_enable];
                     else if (language == "EN")
-                        return Convert.ToString(this.FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+                        return this.FEC_enum_EN[this.Param.OPTION.FEC_enable];
                     else
                         return null;
                 case Module.Param_string.IO:
                     if (language == "CN")
-                        return Convert.ToString(this.IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                        return this.IO_mode_enum_CN[this.Param.OPTION.IO_mode];
                     else if (language == "EN")
-                        return Convert.ToString(this.IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                        return this.IO_mode_enum_EN[this.Param.OPTION.IO_mode];
                     else
                         return null;
                 case Module.Param_string.Mode:
                     if (language == "CN")
-                        return Convert.ToString(this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                        return this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
                     else if (language == "EN")
-                        return Convert.ToString(this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                        return this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                     else
                         return null;
                 case Module.Param_string.Parity:

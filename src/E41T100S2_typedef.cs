@@ -43,7 +43,7 @@ namespace RF_Setting
             OPTION.WOR_timing = (byte)((buffer[5] >> 4) & 0x07);
             OPTION.FEC_enable = (byte)((buffer[5] >> 3) & 0x01);
             OPTION.IO_mode = (byte)((buffer[5] >> 2) & 0x01);
-            OPTION.PA_level = (byte)((buffer[5]) & 0x03); ;
+            OPTION.PA_level = (byte)((buffer[5]) & 0x03);
         }
     };
     public class E41T100S2_typedef : Module
@@ -168,7 +168,7 @@ namespace RF_Setting
 
         public override string Get_Freq_Now()
         {
-            return "" + ((Param.CHAN * Freq_step / 1000.0 + Freq_base).ToString("f1")) + "MHz";
+            return (Param.CHAN * Freq_step / 1000.0 + Freq_base).ToString("f1") + "MHz";
         }
 
         public override string Get_Param_String(Module.Param_string Param, String language)/*返回相应的下拉框的字符串内容，包括波特率，奇偶校验，空中速率，等等等等*/
@@ -183,21 +183,21 @@ namespace RF_Setting
                     return Convert.ToString(this.Param.CHAN);
                 case Module.Param_string.FEC:
                     if (language == "CN")
-                    { return Convert.ToString(this.FEC_enum_CN[this.Param.OPTION.FEC_enable]); }
+                    { return this.FEC_enum_CN[this.Param.OPTION.FEC_enable]; }
                     if (language == "EN")
-                    { return Convert.ToString(this.FEC_enum_EN[this.Param.OPTION.FEC_enable]); }
+                    { return this.FEC_enum_EN[this.Param.OPTION.FEC_enable]; }
                     return null;
                 case Module.Param_string.IO:
                     if (language == "CN")
-                    { return Convert.ToString(this.IO_mode_enum_CN[this.Param.OPTION.IO_mode]); }
+                    { return this.IO_mode_enum_CN[this.Param.OPTION.IO_mode]; }
                     if (language == "EN")
-                    { return Convert.ToString(this.IO_mode_enum_EN[this.Param.OPTION.IO_mode]); }
+                    { return this.IO_mode_enum_EN[this.Param.OPTION.IO_mode]; }
                     return null;
                 case Module.Param_string.Mode:
                     if (language == "CN")
-                    { return Convert.ToString(this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable]); }
+                    { return this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable]; }
                     if (language == "EN")
-                    { return Convert.ToString(this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable]); }
+                    { return this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable]; }
                     return null;
                 case Module.Param_string.Parity:
                     return this.Uart_Parity_enum[this.Param.SPED.Parity];

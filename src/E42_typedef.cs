@@ -39,7 +39,7 @@ namespace RF_Setting
             OPTION.Fixed_enable = (byte)((buffer[5] >> 7) & 0x01);
             OPTION.IO_mode = (byte)((buffer[5] >> 6) & 0x01);
             OPTION.FEC_enable = (byte)((buffer[5] >> 5) & 0x01);
-            OPTION.PA_level = (byte)((buffer[5]) & 0x03); ;
+            OPTION.PA_level = (byte)((buffer[5]) & 0x03);
         }
     };
 }

@@ -159,9 +159,9 @@ namespace RF_Setting
                     break;
                 case Param_string.Mode:
                     if (language == "CN")
-                        return Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                        return Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
                     if (language == "EN")
-                        return Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                        return Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                     break;
                 case Param_string.Power:
                     return PA_Level_enum[this.Param.OPTION.PA_level];

@@ -163,9 +163,9 @@ namespace RF_Setting
                 case Param_string.Mode:
                     {
                         if (language == "CN")
-                            return Convert.ToString((this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable]));
+                            return this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
                         else if (language == "EN")
-                            return Convert.ToString((this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable]));
+                            return this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                         else return null;
                     }
                 default: return null;

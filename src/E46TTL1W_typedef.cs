@@ -195,22 +195,22 @@ namespace RF_Setting
             switch (Param)
             {
                 case Param_string.Addr:
-                    return Convert.ToString(((uint)this.Param.ADDH << 8) | (uint)this.Param.ADDL, 10);
+                    return Convert.ToString((this.Param.ADDH << 8) | this.Param.ADDL, 10);
                 case Param_string.AirRate:
                     return this.Air_Rate_enum[this.Param.SPED.Air_rate];
                 case Param_string.Channel:
                     return Convert.ToString(this.Param.CHAN);
                 case Param_string.FEC:
-                    if (language == "CN") return Convert.ToString(this.FEC_enum_CN[this.Param.OPTION.FEC_enable]);
-                    else if (language == "EN") return Convert.ToString(this.FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+                    if (language == "CN") return this.FEC_enum_CN[this.Param.OPTION.FEC_enable];
+                    else if (language == "EN") return this.FEC_enum_EN[this.Param.OPTION.FEC_enable];
                     else return null;
                 case Param_string.IO:
-                    if (language == "CN") return Convert.ToString(this.IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
-                    else if (language == "EN") return Convert.ToString(this.IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                    if (language == "CN") return this.IO_mode_enum_CN[this.Param.OPTION.IO_mode];
+                    else if (language == "EN") return this.IO_mode_enum_EN[this.Param.OPTION.IO_mode];
                     else return null;
                 case Param_string.Mode:
-                    if (language == "CN") return Convert.ToString(this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
-                    else if (language == "EN") return Convert.ToString(this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                    if (language == "CN") return this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
+                    else if (language == "EN") return this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                     else return null;
                 case Param_string.Parity:
                     return this.Uart_Parity_enum[this.Param.SPED.Parity];

@@ -17,12 +17,12 @@ namespace RF_Setting
         public E49400T20S_typedef()
         {
             Preset_Param = new byte[6];
-            Preset_Param[0] = (byte)192;
-            Preset_Param[1] = (byte)0;
-            Preset_Param[2] = (byte)0;
-            Preset_Param[3] = (byte)25;
-            Preset_Param[4] = (byte)46;
-            Preset_Param[5] = (byte)0;
+            Preset_Param[0] = 192;
+            Preset_Param[1] = 0;
+            Preset_Param[2] = 0;
+            Preset_Param[3] = 25;
+            Preset_Param[4] = 46;
+            Preset_Param[5] = 0;
 
             Air_Rate_enum = new string[8];
             Air_Rate_enum[0] = "1.2Kbps";
@@ -65,7 +65,7 @@ namespace RF_Setting
         }
         public override byte[] Convert_from_Parameter_to_Bytes()
         {
-            return new byte[6] { (byte)0xC0, Param.ADDH, Param.ADDL, Param.SPED.Get_value(), Param.CHAN, Param.OPTION.Get_value() };
+            return new byte[6] { 0xC0, Param.ADDH, Param.ADDL, Param.SPED.Get_value(), Param.CHAN, Param.OPTION.Get_value() };
         }
         public override void Convert_from_Bytes_to_Parameter(byte[] buffer)
         {
@@ -141,11 +141,11 @@ namespace RF_Setting
                     {
                         if (language == "CN")
                         {
-                            return Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                            return Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
                         }
                         else if (language == "EN")
                         {
-                            return Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                            return Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                         }
                         break;
                     }

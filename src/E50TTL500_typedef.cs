@@ -123,28 +123,28 @@ namespace RF_Setting
             switch (Param)
             {
                 case Param_string.Addr:
-                    return Convert.ToString((Int32)(this.Param.ADDH << 8 | this.Param.ADDL), 10);
+                    return Convert.ToString(this.Param.ADDH << 8 | this.Param.ADDL, 10);
                 case Param_string.AirRate:
                     return Air_Rate_enum[this.Param.SPED.Air_rate];
                 case Param_string.Channel:
                     return Convert.ToString(this.Param.CHAN);
                 case Param_string.FEC:
                     if (language == "CN")
-                        return Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+                        return FEC_enum_CN[this.Param.OPTION.FEC_enable];
                     else if (language == "EN")
-                        return Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+                        return FEC_enum_EN[this.Param.OPTION.FEC_enable];
                     break;
                 case Param_string.IO:
                     if (language == "CN")
-                        return Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                        return IO_mode_enum_CN[this.Param.OPTION.IO_mode];
                     else if (language == "EN")
-                        return Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                        return IO_mode_enum_EN[this.Param.OPTION.IO_mode];
                     break;
                 case Param_string.Mode:
                     if (language == "CN")
-                        return Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                        return Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
                     else if (language == "EN")
-                        return Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                        return Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                     break;
                 case Param_string.Parity:
                     return Uart_Parity_enum[this.Param.SPED.Parity];

@@ -149,21 +149,21 @@ namespace RF_Setting
                     return (Convert.ToString(this.Param.CHAN));
                 case Module.Param_string.FEC:
                     if (language == "CN")
-                        return (Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]));
+                        return (FEC_enum_CN[this.Param.OPTION.FEC_enable]);
                     else if (language == "EN")
-                        return (Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]));
+                        return (FEC_enum_EN[this.Param.OPTION.FEC_enable]);
                     break;
                 case Module.Param_string.IO:
                     if (language == "CN")
-                        return (Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]));
+                        return (IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
                     else if (language == "EN")
-                        return (Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]));
+                        return (IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
                     break;
                 case Module.Param_string.Mode:
                     if (language == "CN")
-                        return (Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]));
+                        return (Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
                     else if (language == "EN")
-                        return (Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]));
+                        return (Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
                     break;
                 case Module.Param_string.Parity:
                     return Uart_Parity_enum[this.Param.SPED.Parity];

@@ -16,12 +16,12 @@ namespace RF_Setting
         public E70_868MS14_typedef()
         {
             Preset_Param = new byte[6];
-            Preset_Param[0] = (byte)0xC0;
-            Preset_Param[1] = (byte)0x00;
-            Preset_Param[2] = (byte)0x00;
-            Preset_Param[3] = (byte)0x18;
-            Preset_Param[4] = (byte)0x4E;
-            Preset_Param[5] = (byte)0x1C;
+            Preset_Param[0] = 0xC0;
+            Preset_Param[1] = 0x00;
+            Preset_Param[2] = 0x00;
+            Preset_Param[3] = 0x18;
+            Preset_Param[4] = 0x4E;
+            Preset_Param[5] = 0x1C;
 
             Air_Rate_enum = new string[8];
             Air_Rate_enum[0] = "2.5Kbps";
@@ -115,13 +115,13 @@ namespace RF_Setting
             byte[] buffer = new byte[6];
 
             //写入参数头 0xC0:保存参数  0xC2:仅此一次有效
-            buffer[0] = (byte)0xC0;
+            buffer[0] = 0xC0;
 
-            buffer[1] = (byte)Param.ADDH;
-            buffer[2] = (byte)Param.ADDL;
-            buffer[3] = (byte)Param.SPED.Get_value();
-            buffer[4] = (byte)Param.CHANLEN.Get_value();
-            buffer[5] = (byte)Param.OPTION.Get_value();
+            buffer[1] = Param.ADDH;
+            buffer[2] = Param.ADDL;
+            buffer[3] = Param.SPED.Get_value();
+            buffer[4] = Param.CHANLEN.Get_value();
+            buffer[5] = Param.OPTION.Get_value();
 
             return buffer;
         }
@@ -172,16 +172,16 @@ namespace RF_Setting
                 case Param_string.Channel:
                     return System.Convert.ToString(this.Param.CHANLEN.CHAN);
                 case Param_string.FEC:
-                    if (language == "CN") return System.Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]);
-                    else if (language == "EN") return System.Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+                    if (language == "CN") return FEC_enum_CN[this.Param.OPTION.FEC_enable];
+                    else if (language == "EN") return FEC_enum_EN[this.Param.OPTION.FEC_enable];
                     else break;
                 case Param_string.IO:
-                    if (language == "CN") return System.Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
-                    else if (language == "EN") return System.Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                    if (language == "CN") return IO_mode_enum_CN[this.Param.OPTION.IO_mode];
+                    else if (language == "EN") return IO_mode_enum_EN[this.Param.OPTION.IO_mode];
                     else break;
                 case Param_string.Mode:
-                    if (language == "CN") return System.Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
-                    else if (language == "EN") return System.Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                    if (language == "CN") return Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
+                    else if (language == "EN") return Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                     else break;
                 case Param_string.Parity:
                     return Uart_Parity_enum[this.Param.SPED.Parity];

@@ -82,7 +82,7 @@ namespace RF_Setting
         //获取设置参数
         public override string Get_Param_Now()
         {
-            return "0x" + (Convert.ToString((int)(Param.ADDH), 16)) + ", 0x" + (Convert.ToString((int)(Param.ADDL), 16)) + ", 0x" + (Convert.ToString((int)(Param.SPED.Get_value()), 16)) + ", 0x" + (Convert.ToString((int)(Param.CHANLEN.Get_value()), 16)) + ", 0x" + (Convert.ToString((int)(Param.OPTION.Get_value()), 16));
+            return "0x" + Convert.ToString(Param.ADDH, 16) + ", 0x" + Convert.ToString(Param.ADDL, 16) + ", 0x" + Convert.ToString(Param.SPED.Get_value(), 16) + ", 0x" + Convert.ToString(Param.CHANLEN.Get_value(), 16) + ", 0x" + Convert.ToString(Param.OPTION.Get_value(), 16);
         }
 
         //获取设置中心频率
@@ -98,29 +98,29 @@ namespace RF_Setting
             switch (Param)
             {              
                 case Module.Param_string.Addr:
-                    return (Convert.ToString((int)(this.Param.ADDH << 8 | this.Param.ADDL), 10));
+                    return (Convert.ToString(this.Param.ADDH << 8 | this.Param.ADDL, 10));
                 case Module.Param_string.AirRate:
-                    return (Air_Rate_enum[(int)this.Param.SPED.Air_rate]);
+                    return (Air_Rate_enum[this.Param.SPED.Air_rate]);
                 case Module.Param_string.Channel:
-                    return (Convert.ToString((int)this.Param.CHANLEN.CHAN));
+                    return (Convert.ToString(this.Param.CHANLEN.CHAN));
                 case Module.Param_string.FEC:
-                    if (language == "CN") return (Convert.ToString(FEC_enum_CN[(int)(this.Param.OPTION.FEC_enable)]));
-                    if (language == "EN") return (Convert.ToString(FEC_enum_EN[(int)(this.Param.OPTION.FEC_enable)]));
+                    if (language == "CN") return (FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+                    if (language == "EN") return (FEC_enum_EN[this.Param.OPTION.FEC_enable]);
                     break;
                 case Module.Param_string.IO:
-                    if (language == "CN") return (Convert.ToString(IO_mode_enum_CN[(int)(this.Param.OPTION.IO_mode)]));
-                    if (language == "EN") return (Convert.ToString(IO_mode_enum_EN[(int)(this.Param.OPTION.IO_mode)]));
+                    if (language == "CN") return (IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                    if (language == "EN") return (IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
                     break;
                 case Module.Param_string.Mode:
-                    if (language == "CN") return (Convert.ToString(Fixed_enum_CN[(int)(this.Param.OPTION.Fixed_enable)]));
-                    if (language == "EN") return (Convert.ToString(Fixed_enum_EN[(int)(this.Param.OPTION.Fixed_enable)]));
+                    if (language == "CN") return (Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                    if (language == "EN") return (Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
                     break;
                 case Module.Param_string.Parity:
-                    return Uart_Parity_enum[(int)(this.Param.SPED.Parity)];
+                    return Uart_Parity_enum[this.Param.SPED.Parity];
                 case Module.Param_string.Power:
-                    return (PA_Level_enum[(int)this.Param.OPTION.PA_level]);
+                    return (PA_Level_enum[this.Param.OPTION.PA_level]);
                 case Module.Param_string.UartRate:
-                    return Uart_Rate_enum[(int)(this.Param.SPED.UART_Baud)];
+                    return Uart_Rate_enum[this.Param.SPED.UART_Baud];
                 case Module.Param_string.WOR:
                     return (WOR_enum[this.Param.OPTION.WOR_timing]);
                 case Module.Param_string.Reserved2:

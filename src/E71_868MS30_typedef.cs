@@ -123,21 +123,21 @@ namespace RF_Setting
                     return Convert.ToString(this.Param.CHANLEN.CHAN);
                 case Param_string.FEC:
                     if (language == "CN")
-                        return Convert.ToString(this.FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+                        return this.FEC_enum_CN[this.Param.OPTION.FEC_enable];
                     if (language == "EN")
-                        return Convert.ToString(this.FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+                        return this.FEC_enum_EN[this.Param.OPTION.FEC_enable];
                     break;
                 case Param_string.IO:
                     if (language == "CN")
-                        return Convert.ToString(this.IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+                        return this.IO_mode_enum_CN[this.Param.OPTION.IO_mode];
                     if (language == "EN")
-                        return Convert.ToString(this.IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+                        return this.IO_mode_enum_EN[this.Param.OPTION.IO_mode];
                     break;
                 case Param_string.Mode:
                     if (language == "CN")
-                        return Convert.ToString(this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+                        return this.Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
                     if (language == "EN")
-                        return Convert.ToString(this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+                        return this.Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
                     break;
                 case Param_string.Parity:
                     return this.Uart_Parity_enum[this.Param.SPED.Parity];
@@ -149,9 +149,9 @@ namespace RF_Setting
                     return this.WOR_enum[this.Param.OPTION.WOR_timing];
                 case Param_string.Reserved2:
                     if (language == "CN")
-                        return Convert.ToString(this.Reserved2_enum_CN[this.Param.CHANLEN.PACKAGE_length]);
+                        return this.Reserved2_enum_CN[this.Param.CHANLEN.PACKAGE_length];
                     if (language == "EN")
-                        return Convert.ToString(this.Reserved2_enum_EN[this.Param.CHANLEN.PACKAGE_length]);
+                        return this.Reserved2_enum_EN[this.Param.CHANLEN.PACKAGE_length];
                     break;
                 default: break;
             }

@@ -125,33 +125,33 @@ namespace RF_Setting
 					break;
 				case Param_string.FEC:
 					if (language == "CN")
-						value = Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+						value = FEC_enum_CN[this.Param.OPTION.FEC_enable];
 					else if (language == "EN")
-						value = Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+						value = FEC_enum_EN[this.Param.OPTION.FEC_enable];
 					else
 						value = null;
 					break;
 				case Param_string.IO:
 					if (language == "CN")
-						value = Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+						value = IO_mode_enum_CN[this.Param.OPTION.IO_mode];
 					else if (language == "EN")
-						value = Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+						value = IO_mode_enum_EN[this.Param.OPTION.IO_mode];
 					else
 						value = null;
 					break;
 				case Param_string.Mode:
 					if (language == "CN")
-						value = Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+						value = Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
 					else if (language == "EN")
-						value = Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+						value = Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
 					else
 						value = null;
 					break;
 				case Param_string.Parity:
-					value = Convert.ToString(Uart_Parity_enum[this.Param.SPED.Parity]);
+					value = Uart_Parity_enum[this.Param.SPED.Parity];
 					break;
 				case Param_string.Power:
-					value = Convert.ToString(this.PA_Level_enum[this.Param.OPTION.PA_level]);
+					value = this.PA_Level_enum[this.Param.OPTION.PA_level];
 					break;
 				case Param_string.UartRate:
 					value = this.Uart_Rate_enum[this.Param.SPED.UART_Baud];
@@ -409,33 +409,33 @@ namespace RF_Setting
 					break;
 				case Param_string.FEC:
 					if (language == "CN")
-						value = Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+						value = FEC_enum_CN[this.Param.OPTION.FEC_enable];
 					else if (language == "EN")
-						value = Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+						value = FEC_enum_EN[this.Param.OPTION.FEC_enable];
 					else
 						value = null;
 					break;
 				case Param_string.IO:
 					if (language == "CN")
-						value = Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+						value = IO_mode_enum_CN[this.Param.OPTION.IO_mode];
 					else if (language == "EN")
-						value = Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+						value = IO_mode_enum_EN[this.Param.OPTION.IO_mode];
 					else
 						value = null;
 					break;
 				case Param_string.Mode:
 					if (language == "CN")
-						value = Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+						value = Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
 					else if (language == "EN")
-						value = Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+						value = Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
 					else
 						value = null;
 					break;
 				case Param_string.Parity:
-					value = Convert.ToString(Uart_Parity_enum[this.Param.SPED.Parity]);
+					value = Uart_Parity_enum[this.Param.SPED.Parity];
 					break;
 				case Param_string.Power:
-					value = Convert.ToString(this.PA_Level_enum[this.Param.OPTION.PA_level]);
+					value = this.PA_Level_enum[this.Param.OPTION.PA_level];
 					break;
 				case Param_string.UartRate:
 					value = this.Uart_Rate_enum[this.Param.SPED.UART_Baud];
@@ -692,33 +692,33 @@ namespace RF_Setting
 					break;
 				case Param_string.FEC:
 					if (language == "CN")
-						value = Convert.ToString(FEC_enum_CN[this.Param.OPTION.FEC_enable]);
+						value = FEC_enum_CN[this.Param.OPTION.FEC_enable];
 					else if (language == "EN")
-						value = Convert.ToString(FEC_enum_EN[this.Param.OPTION.FEC_enable]);
+						value = FEC_enum_EN[this.Param.OPTION.FEC_enable];
 					else
 						value = null;
 					break;
 				case Param_string.IO:
 					if (language == "CN")
-						value = Convert.ToString(IO_mode_enum_CN[this.Param.OPTION.IO_mode]);
+						value = IO_mode_enum_CN[this.Param.OPTION.IO_mode];
 					else if (language == "EN")
-						value = Convert.ToString(IO_mode_enum_EN[this.Param.OPTION.IO_mode]);
+						value = IO_mode_enum_EN[this.Param.OPTION.IO_mode];
 					else
 						value = null;
 					break;
 				case Param_string.Mode:
 					if (language == "CN")
-						value = Convert.ToString(Fixed_enum_CN[this.Param.OPTION.Fixed_enable]);
+						value = Fixed_enum_CN[this.Param.OPTION.Fixed_enable];
 					else if (language == "EN")
-						value = Convert.ToString(Fixed_enum_EN[this.Param.OPTION.Fixed_enable]);
+						value = Fixed_enum_EN[this.Param.OPTION.Fixed_enable];
 					else
 						value = null;
 					break;
 				case Param_string.Parity:
-					value = Convert.ToString(Uart_Parity_enum[this.Param.SPED.Parity]);
+					value = Uart_Parity_enum[this.Param.SPED.Parity];
 					break;
 				case Param_string.Power:
-					value = Convert.ToString(this.PA_Level_enum[this.Param.OPTION.PA_level]);
+					value = this.PA_Level_enum[this.Param.OPTION.PA_level];
 					break;
 				case Param_string.UartRate:
 					value = this.Uart_Rate_enum[this.Param.SPED.UART_Baud];
