@@ -1,7 +1,5 @@
 using System;
 
-using System.IO.Ports;
-
 namespace RF_Setting
 {
     public class E49400T20S_typedef:Module

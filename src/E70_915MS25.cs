@@ -1,6 +1,4 @@
 using System;
-using System.IO.Ports;
-
 
 namespace RF_Setting
 {

@@ -1,6 +1,3 @@
-using System.IO.Ports;
-
-
 namespace RF_Setting
 {
     public class E70_SPED_typedef
