@@ -101,18 +101,16 @@ namespace RF_Setting
 
         public override string Get_Param_Now()
         {
-            string s = "0x" + Convert.ToString(Param.ADDH, 16) + ", " +
+            return "0x" + Convert.ToString(Param.ADDH, 16) + ", " +
             "0x" + Convert.ToString(Param.ADDL, 16) + ", " +
             "0x" + Convert.ToString(Param.SPED.Get_value(), 16) + ", " +
             "0x" + Convert.ToString(Param.CHAN, 16) + ", " +
             "0x" + Convert.ToString(Param.OPTION.Get_value(), 16);
-            return s;
         }
 
         public override string Get_Freq_Now()
         {
-            double freq = Param.CHAN * Freq_step / 1000.0 + Freq_base;
-            return freq.ToString("f1") + "MHz";
+            return (Param.CHAN * Freq_step / 1000.0 + Freq_base).ToString("f1") + "MHz";
         }
 
         public override string Get_Param_String(Param_string Param, string language)

@@ -90,8 +90,7 @@ namespace RF_Setting
             byte REG1 = Param.CHAN;
             byte REG2 = Param.OPTION.Get_value();
 
-            byte[] buffer = new byte[] { C0, ADDH, ADDL, REG0, REG1, REG2 };
-            return buffer;
+            return new byte[] { C0, ADDH, ADDL, REG0, REG1, REG2 };
         }
 
         public override void Convert_from_Bytes_to_Parameter(byte[] buffer)

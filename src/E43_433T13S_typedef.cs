@@ -100,13 +100,12 @@ namespace RF_Setting
 
         public override byte[] Convert_from_Parameter_to_Bytes()
         {
-            byte[] DAT = { 0xc0,
-                           this.Param.ADDH,
-                           this.Param.ADDL,
-                           this.Param.SPED.Get_value(),
-                           this.Param.CHAN,
-                           this.Param.OPTION.Get_value()};
-            return DAT;
+            return new byte[] { 0xc0,
+                                this.Param.ADDH,
+                                this.Param.ADDL,
+                                this.Param.SPED.Get_value(),
+                                this.Param.CHAN,
+                                this.Param.OPTION.Get_value()};
         }
 
         public override void Convert_from_Bytes_to_Parameter(Byte[] buffer)

@@ -75,8 +75,7 @@ namespace RF_Setting
 
         public override byte[] Convert_from_Parameter_to_Bytes()
         {
-            byte[] buffer = { 0xC0, Param.ADDH, Param.ADDL, Param.SPED.Get_value(), Param.CHAN, Param.OPTION.Get_value() };
-            return buffer;
+            return new byte[] { 0xC0, Param.ADDH, Param.ADDL, Param.SPED.Get_value(), Param.CHAN, Param.OPTION.Get_value() };
         }
         public override void Convert_from_Bytes_to_Parameter(byte[] buffer)
         {

@@ -55,8 +55,7 @@ namespace RF_Setting
         //参数转字节数组
         public override Byte[] Convert_from_Parameter_to_Bytes()
         {
-            Byte[] buffer=new Byte[]{0xC0,this.Param.ADDH,this.Param.ADDL,this.Param.SPED.Get_value(),this.Param.CHANLEN.Get_value(),this.Param.OPTION.Get_value()};
-            return buffer;
+            return new Byte[]{0xC0,this.Param.ADDH,this.Param.ADDL,this.Param.SPED.Get_value(),this.Param.CHANLEN.Get_value(),this.Param.OPTION.Get_value()};
         }
         //读取到的字节数组转参数
         public override void Convert_from_Bytes_to_Parameter(Byte[] buffer)

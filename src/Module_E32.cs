@@ -58,8 +58,7 @@ namespace RF_Setting
 
 		public override byte[] Convert_from_Parameter_to_Bytes()
 		{
-			byte[] Temp_buf = new byte[6] { 0xC0, Param.ADDH, Param.ADDL, Param.SPED.Get_value(), Param.CHAN, Param.OPTION.Get_value() };
-			return Temp_buf;
+			return new byte[6] { 0xC0, Param.ADDH, Param.ADDL, Param.SPED.Get_value(), Param.CHAN, Param.OPTION.Get_value() };
 		}
 
 		public override void Convert_from_Bytes_to_Parameter(byte[] buffer)
@@ -95,18 +94,14 @@ namespace RF_Setting
 
 		public override string Get_Param_Now()
 		{
-			string Temp_stirng;
-			Temp_stirng = "0x" + Convert.ToString(Param.ADDH, 16) + ", " + "0x" + Convert.ToString(Param.ADDL, 16)
+			return "0x" + Convert.ToString(Param.ADDH, 16) + ", " + "0x" + Convert.ToString(Param.ADDL, 16)
 						+ ", " + "0x" + Convert.ToString(Param.SPED.Get_value(), 16) + ", " + "0x" + Convert.ToString(Param.CHAN, 16)
 						+ ", " + "0x" + Convert.ToString(Param.OPTION.Get_value(), 16);
-			return Temp_stirng;
 		}
 
 		public override string Get_Freq_Now()
 		{
-			double Temp_double;
-			Temp_double = Param.CHAN * this.Freq_step / 1000.0 + this.Freq_base;
-			return Temp_double.ToString("f1") + "MHz";
+			return (Param.CHAN * this.Freq_step / 1000.0 + this.Freq_base).ToString("f1") + "MHz";
 		}
 
 		public override string Get_Param_String(Param_string Param, string language)
@@ -342,8 +337,7 @@ namespace RF_Setting
 
 		public override byte[] Convert_from_Parameter_to_Bytes()
 		{
-			byte[] Temp_buf = new byte[6] { 0xC0, Param.ADDH, Param.ADDL, Param.SPED.Get_value(), Param.CHAN, Param.OPTION.Get_value() };
-			return Temp_buf;
+			return new byte[6] { 0xC0, Param.ADDH, Param.ADDL, Param.SPED.Get_value(), Param.CHAN, Param.OPTION.Get_value() };
 		}
 
 		public override void Convert_from_Bytes_to_Parameter(byte[] buffer)
@@ -379,18 +373,14 @@ namespace RF_Setting
 
 		public override string Get_Param_Now()
 		{
-			string Temp_stirng;
-			Temp_stirng = "0x" + Convert.ToString(Param.ADDH, 16) + ", " + "0x" + Convert.ToString(Param.ADDL, 16)
+			return "0x" + Convert.ToString(Param.ADDH, 16) + ", " + "0x" + Convert.ToString(Param.ADDL, 16)
 						+ ", " + "0x" + Convert.ToString(Param.SPED.Get_value(), 16) + ", " + "0x" + Convert.ToString(Param.CHAN, 16)
 						+ ", " + "0x" + Convert.ToString(Param.OPTION.Get_value(), 16);
-			return Temp_stirng;
 		}
 
 		public override string Get_Freq_Now()
 		{
-			double Temp_double;
-			Temp_double = Param.CHAN * this.Freq_step / 1000.0 + this.Freq_base;
-			return Temp_double.ToString("f1") + "MHz";
+			return (Param.CHAN * this.Freq_step / 1000.0 + this.Freq_base).ToString("f1") + "MHz";
 		}
 
 		public override string Get_Param_String(Param_string Param, string language)
@@ -625,8 +615,7 @@ namespace RF_Setting
 
 		public override byte[] Convert_from_Parameter_to_Bytes()
 		{
-			byte[] Temp_buf = new byte[6] { 0xC0, Param.ADDH, Param.ADDL, Param.SPED.Get_value(), Param.CHAN, Param.OPTION.Get_value() };
-			return Temp_buf;
+			return new byte[6] { 0xC0, Param.ADDH, Param.ADDL, Param.SPED.Get_value(), Param.CHAN, Param.OPTION.Get_value() };
 		}
 
 		public override void Convert_from_Bytes_to_Parameter(byte[] buffer)
@@ -662,18 +651,14 @@ namespace RF_Setting
 
 		public override string Get_Param_Now()
 		{
-			string Temp_stirng;
-			Temp_stirng = "0x" + Convert.ToString(Param.ADDH, 16) + ", " + "0x" + Convert.ToString(Param.ADDL, 16)
+			return "0x" + Convert.ToString(Param.ADDH, 16) + ", " + "0x" + Convert.ToString(Param.ADDL, 16)
 						+ ", " + "0x" + Convert.ToString(Param.SPED.Get_value(), 16) + ", " + "0x" + Convert.ToString(Param.CHAN, 16)
 						+ ", " + "0x" + Convert.ToString(Param.OPTION.Get_value(), 16);
-			return Temp_stirng;
 		}
 
 		public override string Get_Freq_Now()
 		{
-			double Temp_double;
-			Temp_double = Param.CHAN * this.Freq_step / 1000.0 + this.Freq_base;
-			return Temp_double.ToString("f1") + "MHz";
+			return (Param.CHAN * this.Freq_step / 1000.0 + this.Freq_base).ToString("f1") + "MHz";
 		}
  
 		public override string Get_Param_String(Param_string Param, string language)
