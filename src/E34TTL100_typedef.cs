@@ -49,31 +49,31 @@ namespace RF_Setting
 
         public override void Write_Param(uint[] Param)
         {
-            this.Param.SPED.UART_Baud = (byte)Param[0];
-            this.Param.SPED.Parity = (byte)Param[1];
+            this.Param.SPED.UART_Baud = (byte)Param[(int)Param_string.UartRate];
+            this.Param.SPED.Parity = (byte)Param[(int)Param_string.Parity];
 
-            if (Param[2] > 11)
+            if (Param[(int)Param_string.Channel] > 11)
             {
-                Param[2] = 11;//强制限制在B
+                Param[(int)Param_string.Channel] = 11;//强制限制在B
             }
 
-            this.Param.CHAN = (byte)Param[2];
+            this.Param.CHAN = (byte)Param[(int)Param_string.Channel];
 
-            if (Param[3] > 0xFFF)
+            if (Param[(int)Param_string.Addr] > 0xFFF)
             {
-                Param[3] = 0xFFF;//强制限制在FFF
+                Param[(int)Param_string.Addr] = 0xFFF;//强制限制在FFF
             }
-            this.Param.ADDH = (byte)(Param[3] >> 8);
-            this.Param.ADDL = (byte)(Param[3] & 0xFF);
-            this.Param.SPED.Air_rate = (byte)Param[4];
-            this.Param.OPTION.PA_level = (byte)Param[5];
-            this.Param.OPTION.IO_mode = (byte)Param[6];
-            this.Param.OPTION.Fixed_enable = (byte)Param[8];
-            if (Param[10] > 0xF)
+            this.Param.ADDH = (byte)(Param[(int)Param_string.Addr] >> 8);
+            this.Param.ADDL = (byte)(Param[(int)Param_string.Addr] & 0xFF);
+            this.Param.SPED.Air_rate = (byte)Param[(int)Param_string.AirRate];
+            this.Param.OPTION.PA_level = (byte)Param[(int)Param_string.Power];
+            this.Param.OPTION.IO_mode = (byte)Param[(int)Param_string.IO];
+            this.Param.OPTION.Fixed_enable = (byte)Param[(int)Param_string.Mode];
+            if (Param[(int)Param_string.Reserved1] > 0xF)
             {
-                Param[10] = 0xF;//强制限制在15
+                Param[(int)Param_string.Reserved1] = 0xF;//强制限制在15
             }
-            this.Param.ReSend_times = (byte)Param[10];
+            this.Param.ReSend_times = (byte)Param[(int)Param_string.Reserved1];
         }
         public override byte[] Convert_from_Parameter_to_Bytes()
         {

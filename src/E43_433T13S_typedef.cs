@@ -81,21 +81,21 @@ namespace RF_Setting
 
         public override void Write_Param(UInt32[] Param)
         {
-            this.Param.SPED.UART_Baud = (byte)Param[0];
-            if (Param[2] > 63)
+            this.Param.SPED.UART_Baud = (byte)Param[(int)Param_string.UartRate];
+            if (Param[(int)Param_string.Channel] > 63)
             {
-                Param[2] = 63;
+                Param[(int)Param_string.Channel] = 63;
             }
-            this.Param.CHAN = (byte)Param[2];
-            if (Param[3] > 65535)
+            this.Param.CHAN = (byte)Param[(int)Param_string.Channel];
+            if (Param[(int)Param_string.Addr] > 65535)
             {
-                Param[3] = 65535;
+                Param[(int)Param_string.Addr] = 65535;
             }
-            this.Param.ADDH = (byte)(Param[3] >> 8);
-            this.Param.ADDL = (byte)(Param[3] & 0xff);
-            this.Param.SPED.Air_rate = (byte)Param[4];
-            this.Param.OPTION.PA_level = (byte)Param[5];
-            this.Param.OPTION.Fixed_enable = (byte)Param[8];
+            this.Param.ADDH = (byte)(Param[(int)Param_string.Addr] >> 8);
+            this.Param.ADDL = (byte)(Param[(int)Param_string.Addr] & 0xff);
+            this.Param.SPED.Air_rate = (byte)Param[(int)Param_string.AirRate];
+            this.Param.OPTION.PA_level = (byte)Param[(int)Param_string.Power];
+            this.Param.OPTION.Fixed_enable = (byte)Param[(int)Param_string.Mode];
         }
 
         public override byte[] Convert_from_Parameter_to_Bytes()

@@ -83,20 +83,20 @@ namespace RF_Setting
         /// <param name="Param">Param[]</param>
         public override void Write_Param(uint[] Param)
         {
-            this.Param.SPED.UART_Baud = (byte)Param[0];
+            this.Param.SPED.UART_Baud = (byte)Param[(int)Param_string.UartRate];
 
-            Param[2] = Param[2] > 0xff ? 0xff : Param[2];
-            this.Param.CHAN = (byte)Param[2];
+            Param[(int)Param_string.Channel] = Param[(int)Param_string.Channel] > 0xff ? 0xff : Param[(int)Param_string.Channel];
+            this.Param.CHAN = (byte)Param[(int)Param_string.Channel];
 
-            Param[3] = Param[3] > 0xffff ? 0xffff : Param[3];
-            this.Param.ADDH = (byte)(Param[3] >> 8);
-            this.Param.ADDL = (byte)(Param[3] & 0xff);
+            Param[(int)Param_string.Addr] = Param[(int)Param_string.Addr] > 0xffff ? 0xffff : Param[(int)Param_string.Addr];
+            this.Param.ADDH = (byte)(Param[(int)Param_string.Addr] >> 8);
+            this.Param.ADDL = (byte)(Param[(int)Param_string.Addr] & 0xff);
 
-            this.Param.SPED.Air_rate = (byte)Param[4];
+            this.Param.SPED.Air_rate = (byte)Param[(int)Param_string.AirRate];
 
-            this.Param.OPTION.PA_level = (byte)Param[5];
+            this.Param.OPTION.PA_level = (byte)Param[(int)Param_string.Power];
 
-            this.Param.OPTION.Fixed_enable = (byte)Param[8];
+            this.Param.OPTION.Fixed_enable = (byte)Param[(int)Param_string.Mode];
         }
 
         /// <summary>

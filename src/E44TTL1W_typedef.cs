@@ -24,21 +24,21 @@ namespace RF_Setting
         }
         public override void Write_Param(uint[] Param)
         {
-            this.Param.SPED.UART_Baud = (byte)Param[0];
-            this.Param.SPED.Parity = (byte)Param[1];
-            if (Param[2] > 31)
-                Param[2] = 31;
-            this.Param.CHAN = (byte)Param[2];
-            if (Param[3] > 0xffff)
-                Param[3] = 0xffff;
-            this.Param.ADDH = (byte)(Param[3] >> 8);
-            this.Param.ADDL = (byte)(Param[3] & 0xff);
-            this.Param.SPED.Air_rate = (byte)Param[4];
-            this.Param.OPTION.PA_level = (byte)Param[5];
-            this.Param.OPTION.IO_mode = (byte)Param[6];
-            this.Param.OPTION.FEC_enable = (byte)Param[7];
-            this.Param.OPTION.Fixed_enable = (byte)Param[8];
-            this.Param.OPTION.WOR_timing = (byte)Param[9];
+            this.Param.SPED.UART_Baud = (byte)Param[(int)Param_string.UartRate];
+            this.Param.SPED.Parity = (byte)Param[(int)Param_string.Parity];
+            if (Param[(int)Param_string.Channel] > 31)
+                Param[(int)Param_string.Channel] = 31;
+            this.Param.CHAN = (byte)Param[(int)Param_string.Channel];
+            if (Param[(int)Param_string.Addr] > 0xffff)
+                Param[(int)Param_string.Addr] = 0xffff;
+            this.Param.ADDH = (byte)(Param[(int)Param_string.Addr] >> 8);
+            this.Param.ADDL = (byte)(Param[(int)Param_string.Addr] & 0xff);
+            this.Param.SPED.Air_rate = (byte)Param[(int)Param_string.AirRate];
+            this.Param.OPTION.PA_level = (byte)Param[(int)Param_string.Power];
+            this.Param.OPTION.IO_mode = (byte)Param[(int)Param_string.IO];
+            this.Param.OPTION.FEC_enable = (byte)Param[(int)Param_string.FEC];
+            this.Param.OPTION.Fixed_enable = (byte)Param[(int)Param_string.Mode];
+            this.Param.OPTION.WOR_timing = (byte)Param[(int)Param_string.WOR];
         }
         public override byte[] Convert_from_Parameter_to_Bytes()
         {

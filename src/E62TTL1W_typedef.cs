@@ -73,19 +73,19 @@ namespace RF_Setting
 
         public override void Write_Param(uint[] Param)
         {
-            this.Param.SPED.UART_Baud = (byte)Param[0];
-            this.Param.SPED.Parity = (byte)Param[1];
-            if (Param[2] > 51) Param[2] = 51;
-            this.Param.CHAN = (byte)Param[2];
-            this.Param.ID = (byte)Param[3];
-            this.Param.SPED.Air_rate = (byte)Param[4];
-            this.Param.OPTION.PA_level = (byte)Param[5];
-            this.Param.OPTION.IO_mode = (byte)Param[6];
-            this.Param.OPTION.FEC_enable = (byte)Param[7];
-            this.Param.OPTION.Fixed_enable = (byte)Param[8];
-            this.Param.OPTION.WOR_timing = (byte)Param[9];
-            if (Param[10] > 50) Param[10] = 50;
-            this.Param.FHSS_Nums = (byte)Param[10];
+            this.Param.SPED.UART_Baud = (byte)Param[(int)Param_string.UartRate];
+            this.Param.SPED.Parity = (byte)Param[(int)Param_string.Parity];
+            if (Param[(int)Param_string.Channel] > 51) Param[(int)Param_string.Channel] = 51;
+            this.Param.CHAN = (byte)Param[(int)Param_string.Channel];
+            this.Param.ID = (byte)Param[(int)Param_string.Addr];
+            this.Param.SPED.Air_rate = (byte)Param[(int)Param_string.AirRate];
+            this.Param.OPTION.PA_level = (byte)Param[(int)Param_string.Power];
+            this.Param.OPTION.IO_mode = (byte)Param[(int)Param_string.IO];
+            this.Param.OPTION.FEC_enable = (byte)Param[(int)Param_string.FEC];
+            this.Param.OPTION.Fixed_enable = (byte)Param[(int)Param_string.Mode];
+            this.Param.OPTION.WOR_timing = (byte)Param[(int)Param_string.WOR];
+            if (Param[(int)Param_string.Reserved1] > 50) Param[(int)Param_string.Reserved1] = 50;
+            this.Param.FHSS_Nums = (byte)Param[(int)Param_string.Reserved1];
         }
 
         public override byte[] Convert_from_Parameter_to_Bytes()

@@ -81,22 +81,22 @@ namespace RF_Setting
         //函数重载，此处用于将读取参数对应到“设置参数”界面
         public override void Write_Param(uint[] Param)
         {
-            this.Param.SPED.UART_Baud = (byte)Param[0];
-            this.Param.SPED.Parity = (byte)Param[1];
-            if (Param[2] > 31) Param[2] = 31;//允许的最大信道
-            this.Param.CHANLEN.CHAN = (byte)Param[2];//用Param数组储存的值越界可能导致错误，后同
+            this.Param.SPED.UART_Baud = (byte)Param[(int)Param_string.UartRate];
+            this.Param.SPED.Parity = (byte)Param[(int)Param_string.Parity];
+            if (Param[(int)Param_string.Channel] > 31) Param[(int)Param_string.Channel] = 31;//允许的最大信道
+            this.Param.CHANLEN.CHAN = (byte)Param[(int)Param_string.Channel];//用Param数组储存的值越界可能导致错误，后同
 
-            if (Param[3] > 65535) Param[3] = 65535;//允许的最大地址
-            this.Param.ADDH = (byte)(Param[3] >> 8);
-            this.Param.ADDL = (byte)(Param[3] & 0xFF);
+            if (Param[(int)Param_string.Addr] > 65535) Param[(int)Param_string.Addr] = 65535;//允许的最大地址
+            this.Param.ADDH = (byte)(Param[(int)Param_string.Addr] >> 8);
+            this.Param.ADDL = (byte)(Param[(int)Param_string.Addr] & 0xFF);
 
-            this.Param.SPED.Air_rate = (byte)Param[4];
-            this.Param.OPTION.PA_level = (byte)Param[5];
-            this.Param.OPTION.IO_mode = (byte)Param[6];
-            this.Param.OPTION.FEC_enable = (byte)Param[7];
-            this.Param.OPTION.Fixed_enable = (byte)Param[8];
-            this.Param.OPTION.WOR_timing = (byte)Param[9];
-            this.Param.CHANLEN.PACKAGE_length = (byte)Param[11];
+            this.Param.SPED.Air_rate = (byte)Param[(int)Param_string.AirRate];
+            this.Param.OPTION.PA_level = (byte)Param[(int)Param_string.Power];
+            this.Param.OPTION.IO_mode = (byte)Param[(int)Param_string.IO];
+            this.Param.OPTION.FEC_enable = (byte)Param[(int)Param_string.FEC];
+            this.Param.OPTION.Fixed_enable = (byte)Param[(int)Param_string.Mode];
+            this.Param.OPTION.WOR_timing = (byte)Param[(int)Param_string.WOR];
+            this.Param.CHANLEN.PACKAGE_length = (byte)Param[(int)Param_string.Reserved2];
         }
         public override byte[] Convert_from_Parameter_to_Bytes()
         {

@@ -37,20 +37,20 @@ namespace RF_Setting
         //写参数
         public override void Write_Param(UInt32[] Param)
         {
-            this.Param.SPED.UART_Baud = (Byte)Param[0];
-            this.Param.SPED.Parity = (Byte)Param[1];
-            if (Param[2] > 31) Param[2] = 31;
-            this.Param.CHANLEN.CHAN = (Byte)(Param[2]);
-            if (Param[3] > 0xFFFF) Param[3] = 0xFFFF;
-            this.Param.ADDH = (Byte)(Param[3] >> 8);
-            this.Param.ADDL = (Byte)(Param[3] & 0xFF);
-            this.Param.SPED.Air_rate = (Byte)Param[4];
-            this.Param.OPTION.PA_level = (Byte)Param[5];
-            this.Param.OPTION.IO_mode = (Byte)Param[6];
-            this.Param.OPTION.FEC_enable = (Byte)Param[7];
-            this.Param.OPTION.Fixed_enable = (Byte)Param[8];
-            this.Param.OPTION.WOR_timing = (Byte)Param[9];
-            this.Param.CHANLEN.PACKAGE_length = (Byte)Param[11];          
+            this.Param.SPED.UART_Baud = (Byte)Param[(int)Param_string.UartRate];
+            this.Param.SPED.Parity = (Byte)Param[(int)Param_string.Parity];
+            if (Param[(int)Param_string.Channel] > 31) Param[(int)Param_string.Channel] = 31;
+            this.Param.CHANLEN.CHAN = (Byte)(Param[(int)Param_string.Channel]);
+            if (Param[(int)Param_string.Addr] > 0xFFFF) Param[(int)Param_string.Addr] = 0xFFFF;
+            this.Param.ADDH = (Byte)(Param[(int)Param_string.Addr] >> 8);
+            this.Param.ADDL = (Byte)(Param[(int)Param_string.Addr] & 0xFF);
+            this.Param.SPED.Air_rate = (Byte)Param[(int)Param_string.AirRate];
+            this.Param.OPTION.PA_level = (Byte)Param[(int)Param_string.Power];
+            this.Param.OPTION.IO_mode = (Byte)Param[(int)Param_string.IO];
+            this.Param.OPTION.FEC_enable = (Byte)Param[(int)Param_string.FEC];
+            this.Param.OPTION.Fixed_enable = (Byte)Param[(int)Param_string.Mode];
+            this.Param.OPTION.WOR_timing = (Byte)Param[(int)Param_string.WOR];
+            this.Param.CHANLEN.PACKAGE_length = (Byte)Param[(int)Param_string.Reserved2];          
         }
         //参数转字节数组
         public override Byte[] Convert_from_Parameter_to_Bytes()

@@ -33,27 +33,27 @@ namespace RF_Setting
 
 		public override void Write_Param(uint[] Param)
 		{
-			this.Param.SPED.UART_Baud = (byte)Param[0];
-			this.Param.SPED.Parity = (byte)Param[1];
+			this.Param.SPED.UART_Baud = (byte)Param[(int)Param_string.UartRate];
+			this.Param.SPED.Parity = (byte)Param[(int)Param_string.Parity];
 
-			if (Param[2] > 32)
+			if (Param[(int)Param_string.Channel] > 32)
 			{
-				Param[2] = 32; // 最大频率对应0x20
+				Param[(int)Param_string.Channel] = 32; // 最大频率对应0x20
 			}
-			this.Param.CHAN = (byte)Param[2];
+			this.Param.CHAN = (byte)Param[(int)Param_string.Channel];
 
-			if (Param[3] > 0x0000FFFF)
+			if (Param[(int)Param_string.Addr] > 0x0000FFFF)
 			{
-				Param[3] = 0xffff;
+				Param[(int)Param_string.Addr] = 0xffff;
 			}
-			this.Param.ADDH = (byte)(Param[3] >> 8);
-			this.Param.ADDL = (byte)(Param[3] & 0xff);
-			this.Param.SPED.Air_rate = (byte)Param[4];
-			this.Param.OPTION.PA_level = (byte)Param[5];
-			this.Param.OPTION.IO_mode = (byte)Param[6];
-			this.Param.OPTION.FEC_enable = (byte)Param[7];
-			this.Param.OPTION.Fixed_enable = (byte)Param[8];
-			this.Param.OPTION.WOR_timing = (byte)Param[9];
+			this.Param.ADDH = (byte)(Param[(int)Param_string.Addr] >> 8);
+			this.Param.ADDL = (byte)(Param[(int)Param_string.Addr] & 0xff);
+			this.Param.SPED.Air_rate = (byte)Param[(int)Param_string.AirRate];
+			this.Param.OPTION.PA_level = (byte)Param[(int)Param_string.Power];
+			this.Param.OPTION.IO_mode = (byte)Param[(int)Param_string.IO];
+			this.Param.OPTION.FEC_enable = (byte)Param[(int)Param_string.FEC];
+			this.Param.OPTION.Fixed_enable = (byte)Param[(int)Param_string.Mode];
+			this.Param.OPTION.WOR_timing = (byte)Param[(int)Param_string.WOR];
 		}
 
 		public override byte[] Convert_from_Parameter_to_Bytes()
@@ -311,28 +311,28 @@ namespace RF_Setting
 
 		public override void Write_Param(uint[] Param)
 		{
-			this.Param.SPED.UART_Baud = (byte)Param[0];
-			this.Param.SPED.Parity = (byte)Param[1];
+			this.Param.SPED.UART_Baud = (byte)Param[(int)Param_string.UartRate];
+			this.Param.SPED.Parity = (byte)Param[(int)Param_string.Parity];
 
-			if (Param[2] > 32)
+			if (Param[(int)Param_string.Channel] > 32)
 			{
-				Param[2] = 32; // 最大频率对应0x20
+				Param[(int)Param_string.Channel] = 32; // 最大频率对应0x20
 			}
 
-			this.Param.CHAN = (byte)Param[2];
-			if (Param[3] > 65535)
+			this.Param.CHAN = (byte)Param[(int)Param_string.Channel];
+			if (Param[(int)Param_string.Addr] > 65535)
 			{
-				Param[3] = 65535;
+				Param[(int)Param_string.Addr] = 65535;
 			}
 
-			this.Param.ADDH = (byte)(Param[3] >> 8);
-			this.Param.ADDL = (byte)(Param[3] & 0xff);
-			this.Param.SPED.Air_rate = (byte)Param[4];
-			this.Param.OPTION.PA_level = (byte)Param[5];
-			this.Param.OPTION.IO_mode = (byte)Param[6];
-			this.Param.OPTION.FEC_enable = (byte)Param[7];
-			this.Param.OPTION.Fixed_enable = (byte)Param[8];
-			this.Param.OPTION.WOR_timing = (byte)Param[9];
+			this.Param.ADDH = (byte)(Param[(int)Param_string.Addr] >> 8);
+			this.Param.ADDL = (byte)(Param[(int)Param_string.Addr] & 0xff);
+			this.Param.SPED.Air_rate = (byte)Param[(int)Param_string.AirRate];
+			this.Param.OPTION.PA_level = (byte)Param[(int)Param_string.Power];
+			this.Param.OPTION.IO_mode = (byte)Param[(int)Param_string.IO];
+			this.Param.OPTION.FEC_enable = (byte)Param[(int)Param_string.FEC];
+			this.Param.OPTION.Fixed_enable = (byte)Param[(int)Param_string.Mode];
+			this.Param.OPTION.WOR_timing = (byte)Param[(int)Param_string.WOR];
 		}
 
 		public override byte[] Convert_from_Parameter_to_Bytes()
@@ -590,27 +590,27 @@ namespace RF_Setting
 
 		public override void Write_Param(uint[] Param)
 		{
-			this.Param.SPED.UART_Baud = (byte)Param[0];
-			this.Param.SPED.Parity = (byte)Param[1];
+			this.Param.SPED.UART_Baud = (byte)Param[(int)Param_string.UartRate];
+			this.Param.SPED.Parity = (byte)Param[(int)Param_string.Parity];
 
-			if (Param[2] > 32)
+			if (Param[(int)Param_string.Channel] > 32)
 			{
-				Param[2] = 32; // 最大频率对应0x20
+				Param[(int)Param_string.Channel] = 32; // 最大频率对应0x20
 			}
-			this.Param.CHAN = (byte)Param[2];
-			if (Param[3] > 65535)
+			this.Param.CHAN = (byte)Param[(int)Param_string.Channel];
+			if (Param[(int)Param_string.Addr] > 65535)
 			{
-				Param[3] = 65535;
+				Param[(int)Param_string.Addr] = 65535;
 			}
 
-			this.Param.ADDH = (byte)(Param[3] >> 8);
-			this.Param.ADDL = (byte)(Param[3] & 0xff);
-			this.Param.SPED.Air_rate = (byte)Param[4];
-			this.Param.OPTION.PA_level = (byte)Param[5];
-			this.Param.OPTION.IO_mode = (byte)Param[6];
-			this.Param.OPTION.FEC_enable = (byte)Param[7];
-			this.Param.OPTION.Fixed_enable = (byte)Param[8];
-			this.Param.OPTION.WOR_timing = (byte)Param[9];
+			this.Param.ADDH = (byte)(Param[(int)Param_string.Addr] >> 8);
+			this.Param.ADDL = (byte)(Param[(int)Param_string.Addr] & 0xff);
+			this.Param.SPED.Air_rate = (byte)Param[(int)Param_string.AirRate];
+			this.Param.OPTION.PA_level = (byte)Param[(int)Param_string.Power];
+			this.Param.OPTION.IO_mode = (byte)Param[(int)Param_string.IO];
+			this.Param.OPTION.FEC_enable = (byte)Param[(int)Param_string.FEC];
+			this.Param.OPTION.Fixed_enable = (byte)Param[(int)Param_string.Mode];
+			this.Param.OPTION.WOR_timing = (byte)Param[(int)Param_string.WOR];
 		}
 
 		public override byte[] Convert_from_Parameter_to_Bytes()
